@@ -1,0 +1,11 @@
+using UnityEngine;
+using WelbeVel.Events.Impl;
+using WelbeVel.Vehicles;
+
+/// <summary>
+/// All behaviour comes from VehicleCommonControls; this type only names the bulldozer.
+/// </summary>
+public class BulldozerController : VehicleCommonControls
+{
+   
+}

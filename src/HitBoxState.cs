@@ -1,0 +1,8 @@
+/// <summary>
+/// None is value 0, so an unset field reads as None.
+/// </summary>
+public enum HitBoxState
+{
+    None,
+    Trigger
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Entry order parallels PalleteDropoff: bricks first, then carton.
+/// </summary>
+public enum PalleteTypes
+{
+    PalleteBricks,
+    PalleteCarton
+}

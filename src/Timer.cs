@@ -1,0 +1,106 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Counts _maxCount ticks of _delay seconds each, and reports Started, Counting and Completed
+/// through OnTimerStateChanged.
+/// </summary>
+public class Timer : MonoBehaviour, ITimer
+{
+	public const float DefaultDelay = 1f;
+	public const int DefaultMaxCount = 3;
+	[SerializeField] protected float _delay = DefaultDelay;
+	[SerializeField] protected int _maxCount = DefaultMaxCount;
+	protected int _count;
+	protected bool _isCounting;
+	public TimerStateChanged OnTimerStateChanged;
+
+	public float Delay => _delay;
+	public int MaxCount => _maxCount;
+	public int Count => _count;
+	public bool IsCounting => _isCounting;
+
+	public virtual void StartTimer()
+	{
+		StartTimer(_delay, _maxCount);
+	}
+
+	public virtual void StartTimer(float delay)
+	{
+		StartTimer(delay, _maxCount);
+	}
+
+	public virtual void StartTimer(int maxCount)
+	{
+		StartTimer(_delay, maxCount);
+	}
+
+	public virtual void StartTimer(float delay, int maxCount)
+	{
+		SetDelay(delay);
+		SetMaxCount(maxCount);
+		// If the timer is already counting, this only updates the delay and count. The running
+		// loop reads them on its next pass.
+		if (!_isCounting)
+		{
+			_isCounting = true;
+			StateChanged(TimerState.Started);
+			StartCoroutine(Counting());
+		}
+	}
+
+	public virtual void StopTimer()
+	{
+		_isCounting = false;
+		_count = 0;
+		StopCoroutine(Counting());
+		StateChanged(TimerState.Stopted);
+	}
+
+	protected virtual IEnumerator Counting()
+	{
+		StateChanged(TimerState.Counting);
+		while (_count < _maxCount)
+		{
+			if (!_isCounting)
+			{
+				_count = 0;
+				yield break;
+			}
+
+			yield return new WaitForSeconds(_delay);
+			_count++;
+		}
+
+		// The count is reset before Completed is raised. With a max count of zero, Completed
+		// follows Counting in the same frame.
+		_count = 0;
+		StateChanged(TimerState.Completed);
+	}
+
+	protected virtual void SetDelay(float delay)
+	{
+		if (delay < 0)
+		{
+			delay = DefaultDelay;
+		}
+
+		_delay = delay;
+	}
+
+	protected virtual void SetMaxCount(int maxCount)
+	{
+		if (maxCount < 0)
+		{
+			maxCount = DefaultMaxCount;
+		}
+
+		_maxCount = maxCount;
+	}
+
+	protected virtual void StateChanged(TimerState state)
+	{
+		OnTimerStateChanged?.Invoke(state);
+	}
+}

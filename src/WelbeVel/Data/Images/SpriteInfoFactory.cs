@@ -1,0 +1,17 @@
+namespace WelbeVel.Data.Images
+{
+    public class SpriteInfoFactory : ISpriteInfoFactory
+    {
+        public SpriteInfoFactory()
+        {
+
+        }
+
+        public ISpriteInfo GetSpriteInfo()
+        {
+            ISpriteInfo info = null;
+
+            return info;
+        }
+    }
+}

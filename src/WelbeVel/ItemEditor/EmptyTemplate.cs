@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace WelbeVel.ItemEditor
+{
+    /// <summary>
+    /// Adds only the base record and its empty property arrays.
+    /// </summary>
+    public class EmptyTemplate : IItemDataTemplate
+    {
+        public Newtonsoft.Json.Linq.JToken Apply(string category, Dictionary<string, List<Item>> categoryItems, Query items)
+        {
+            return AddItem(category, categoryItems, items);
+        }
+
+        private Newtonsoft.Json.Linq.JToken AddItem(string category, Dictionary<string, List<Item>> categoryItems, Query items)
+        {
+            var itemToken = Item.CreateTokenItem(category, items);
+            Item item = new Item();
+            item.name = itemToken["name"].ToString();
+            item.guid = itemToken["guid"].ToString();
+            item.token = itemToken;
+            // The category key must already exist in categoryItems.
+            categoryItems[category].Add(item);
+            return itemToken;
+        }
+
+    }
+}
