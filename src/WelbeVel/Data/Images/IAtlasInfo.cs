@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace WelbeVel.Data.Images
 {
     /// <summary>
@@ -10,5 +12,6 @@ namespace WelbeVel.Data.Images
         /// </summary>
         /// <returns> the AtlasName</returns>
         string AtlasName { get; }
+        List<ISpriteInfo> SpriteInfos { get; }
     }
 }

@@ -12,5 +12,10 @@ namespace WelbeVel.Data.Images
         /// </summary>
         /// <returns> the sprite name</returns>
         string SpriteName { get; }
+        /// <summary>
+        /// Object is UnityEngine.Object here, since this file imports UnityEngine and not System.
+        /// </summary>
+        Object Source { get; }
+        Sprite TargetSprite { get; }
     }
 }
