@@ -66,6 +66,8 @@ namespace UnityEngine
             Invokes.Clear();
             DestroyQueue.Clear();
             Time.Reset();
+            Input.Reset();
+            Screen.Reset();
             SceneManagement.SceneManager.Reset();
         }
 

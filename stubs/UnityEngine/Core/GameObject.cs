@@ -107,6 +107,18 @@ namespace UnityEngine
             var component = (Component)Activator.CreateInstance(type, true);
             component._gameObject = this;
             component.name = name;
+            if (component is Transform replacement && _transform != null)
+            {
+                // A RectTransform takes the place of the plain Transform, as in Unity.
+                if (_transform.GetType() == type)
+                {
+                    return _transform;
+                }
+                _transform.ReplaceWith(replacement);
+                Components[Components.IndexOf(_transform)] = replacement;
+                _transform = replacement;
+                return replacement;
+            }
             Engine.InitSerializedFields(component);
             Components.Add(component);
             foreach (object required in type.GetCustomAttributes(typeof(RequireComponent), true))

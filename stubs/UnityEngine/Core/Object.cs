@@ -181,7 +181,7 @@ namespace UnityEngine
             return Engine.Clone(original, null, true, position, rotation);
         }
 
-        internal Object ShallowCopy()
+        internal virtual Object ShallowCopy()
         {
             return (Object)MemberwiseClone();
         }

@@ -146,6 +146,27 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Hands this Transform's place in the hierarchy and its local values to another one.</summary>
+        internal void ReplaceWith(Transform other)
+        {
+            other._parent = _parent;
+            other._localPosition = _localPosition;
+            other._localRotation = _localRotation;
+            other._localScale = _localScale;
+            if (_parent != null)
+            {
+                _parent.Children[_parent.Children.IndexOf(this)] = other;
+            }
+            foreach (Transform child in Children)
+            {
+                child._parent = other;
+                other.Children.Add(child);
+            }
+            Children.Clear();
+            _parent = null;
+            _destroyed = true;
+        }
+
         private static float Divide(float a, float b)
         {
             return b == 0f ? a : a / b;

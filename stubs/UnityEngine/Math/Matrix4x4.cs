@@ -150,6 +150,11 @@ namespace UnityEngine
             return m;
         }
 
+        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
+        {
+            this = TRS(pos, q, s);
+        }
+
         public static Matrix4x4 Scale(Vector3 vector)
         {
             Matrix4x4 m = identity;

@@ -1,4 +1,6 @@
 // Stand-in for Unity's UIBehaviour and Selectable (UnityEngine.EventSystems, UnityEngine.UI): the base of the UI controls.
+using UnityEngine.EventSystems;
+
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
@@ -32,7 +34,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.UI
 {
-    public class Selectable : EventSystems.UIBehaviour
+    public class Selectable : EventSystems.UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         [SerializeField]
         private bool m_Interactable = true;
@@ -49,6 +51,22 @@ namespace UnityEngine.UI
         }
 
         public virtual void Select()
+        {
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerEnter(PointerEventData eventData)
+        {
+        }
+
+        public virtual void OnPointerExit(PointerEventData eventData)
         {
         }
     }

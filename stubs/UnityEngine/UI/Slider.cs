@@ -1,10 +1,11 @@
-// Stand-in for Unity's UI Slider (UnityEngine.UI): a value clamped to its range that raises onValueChanged.
+// Stand-in for Unity's UI Slider (UnityEngine.UI): a value clamped to its range that raises onValueChanged; a press or drag across its rect sets it.
 using System;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Slider : Selectable
+    public class Slider : Selectable, IDragHandler
     {
         [SerializeField]
         private float m_MinValue;
@@ -56,6 +57,29 @@ namespace UnityEngine.UI
         {
             get { return m_OnValueChanged; }
             set { m_OnValueChanged = value; }
+        }
+
+        public override void OnPointerDown(PointerEventData eventData)
+        {
+            base.OnPointerDown(eventData);
+            UpdateDrag(eventData);
+        }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            UpdateDrag(eventData);
+        }
+
+        /// <summary>The pointer's x across the slider's rect sets the value (screen-space canvas: world units are pixels).</summary>
+        private void UpdateDrag(PointerEventData eventData)
+        {
+            var rt = transform as RectTransform;
+            if (!IsActive() || !IsInteractable() || rt == null || rt.rect.width <= 0f)
+            {
+                return;
+            }
+            Vector3 local = rt.InverseTransformPoint(eventData.position);
+            normalizedValue = Mathf.Clamp01((local.x - rt.rect.xMin) / rt.rect.width);
         }
 
         public void SetValueWithoutNotify(float input)
