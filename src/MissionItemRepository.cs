@@ -70,6 +70,7 @@ public class MissionItemRepository : Repository
         data.MissionIcon = Resources.Load<Sprite>(iconMissionPath);
         data.VehicleIcon = Resources.Load<Sprite>(iconVehiclePath);
         bool.TryParse(isBonus, out data.IsBonus);
+        bool.TryParse(isUnlocked, out data.IsUnlocked);
 
         // bonus missions have specific conditions for obtaining stars
         if (data.IsBonus == true)
