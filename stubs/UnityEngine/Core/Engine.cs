@@ -534,46 +534,58 @@ namespace UnityEngine
             return go;
         }
 
-        private static void RemapFields(object target, Dictionary<Object, Object> map)
+        private static void RemapFields(object target, Dictionary<Object, Object> map, int depth = 0)
         {
-            for (Type t = target.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            for (Type t = target.GetType(); t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(AnyInstance))
                 {
-                    object value = f.GetValue(target);
-                    if (value is Object o)
+                    if (!f.IsInitOnly && !f.IsLiteral)
                     {
-                        Object mapped;
-                        if (map.TryGetValue(o, out mapped))
-                        {
-                            f.SetValue(target, mapped);
-                        }
-                    }
-                    else if (value is Array array && !f.IsInitOnly)
-                    {
-                        var copy = (Array)array.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                        {
-                            Object mapped;
-                            if (copy.GetValue(i) is Object e && map.TryGetValue(e, out mapped))
-                            {
-                                copy.SetValue(mapped, i);
-                            }
-                        }
-                        f.SetValue(target, copy);
-                    }
-                    else if (value is IList list && value.GetType().IsGenericType && !f.IsInitOnly)
-                    {
-                        var copy = (IList)Activator.CreateInstance(value.GetType());
-                        foreach (object item in list)
-                        {
-                            Object mapped;
-                            copy.Add(item is Object e && map.TryGetValue(e, out mapped) ? mapped : item);
-                        }
-                        f.SetValue(target, copy);
+                        f.SetValue(target, CopyValue(f.GetValue(target), map, depth));
                     }
                 }
             }
+        }
+
+        /// <summary>What a clone holds: references into the original point into the clone; arrays, lists and
+        /// [Serializable] values are its own copies; UnityEvents keep no listeners added in code.</summary>
+        private static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
+        {
+            Object mapped;
+            if (value is Object o)
+            {
+                return map.TryGetValue(o, out mapped) ? mapped : value;
+            }
+            if (value is Array array)
+            {
+                var copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++)
+                {
+                    copy.SetValue(CopyValue(copy.GetValue(i), map, depth), i);
+                }
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType)
+            {
+                var copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in list)
+                {
+                    copy.Add(CopyValue(item, map, depth));
+                }
+                return copy;
+            }
+            if (value is Events.UnityEventBase)
+            {
+                return Activator.CreateInstance(value.GetType());
+            }
+            if (value != null && depth < 7 && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate) && !(value is string))
+            {
+                object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+                RemapFields(copy, map, depth + 1);
+                return copy;
+            }
+            return value;
         }
     }
 }
