@@ -29,8 +29,9 @@ public class CheckHitboxes : MonoBehaviour
 
 	private void OnHitBoxStateChanged(HitBoxState hitboxState, TriggerState triggerState)
 	{
-		// Only a Block exit decreases and only a Trigger enter increases; other pairs just log.
-		if (hitboxState == HitBoxState.Block && triggerState == TriggerState.Exit) Counter--;
+		// Only an exit (reported as None) decreases and only a Trigger enter increases; other pairs
+		// just log.
+		if (hitboxState == HitBoxState.None && triggerState == TriggerState.Exit) Counter--;
 		if (hitboxState == HitBoxState.Trigger && triggerState == TriggerState.Enter) Counter++;
 
 		Debug.Log("hitboxState : " + hitboxState + " - triggerState: " + triggerState);

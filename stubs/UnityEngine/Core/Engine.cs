@@ -405,7 +405,7 @@ namespace UnityEngine
             public float Repeat;
         }
 
-        /// <summary>Unity's serializer creates the serialized fields' values: empty strings, arrays and lists, and [Serializable] classes such as UnityEvents.</summary>
+        /// <summary>Unity's serializer creates the serialized fields' values: empty strings, one-dimensional arrays and lists, and [Serializable] classes such as UnityEvents.</summary>
         internal static void InitSerializedFields(object target)
         {
             InitSerializedFields(target, 0);
@@ -444,7 +444,7 @@ namespace UnityEngine
             {
                 return "";
             }
-            if (type.IsArray)
+            if (type.IsArray && type.GetArrayRank() == 1)
             {
                 return Array.CreateInstance(type.GetElementType(), 0);
             }
