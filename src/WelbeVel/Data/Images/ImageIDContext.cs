@@ -43,6 +43,24 @@ namespace WelbeVel.Data.Images
             }
         }
 
+        public override void Delete(object objectToDelete)
+        {
+            base.Delete(objectToDelete);
+
+            if (this.ids == null)
+            {
+                throw new NullReferenceException("ids");
+            }
+
+            foreach (string key in new List<string>(this.ids.Keys))
+            {
+                if (this.ids[key] == objectToDelete)
+                {
+                    this.ids.Remove(key);
+                }
+            }
+        }
+
         public override void Delete(string key)
         {
             base.Delete(key);

@@ -34,7 +34,7 @@ namespace WelbeVel.Data.Images
                 throw new ArgumentNullException("entity");
             }
 
-            this.context.Add(entity);
+            this.context.Add(key, entity);
         }
 
         public void Delete(ISpriteLocation entity)
