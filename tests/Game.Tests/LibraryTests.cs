@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using UnityEngine;
+using WelbeVel.Data.Common;
 using WelbeVel.Data.Images;
 using WelbeVel.ItemEditor;
 using WelbeVel.LogicGates;
@@ -12,7 +15,178 @@ namespace Game.Tests
 {
     public class LibraryTests : EngineTest
     {
+        #region J37 data files
+
+        [Serializable]
+        public class Crate
+        {
+            public string Name;
+            public int Count;
+            public float[] Weights;
+        }
+
+        [Theory]
+        [InlineData(DataType.JSON)]
+        [InlineData(DataType.Binary)]
+        [InlineData(DataType.XML)]
+        public void WrapperWritesAnObjectAndReadsItBack(DataType dataType)
+        {
+            var data = new DataModifiable(new DataFactory().GetWrapper(dataType));
+            string path = Path.Combine(Application.persistentDataPath, "crate." + dataType);
+
+            data.Write(path, new Crate { Name = "Bricks", Count = 12, Weights = new[] { 1.5f, 2f } });
+            Crate back = data.Read<Crate>(path);
+            var again = (Crate)data.Read(path, typeof(Crate));
+
+            Assert.Equal("Bricks", back.Name);
+            Assert.Equal(12, back.Count);
+            Assert.Equal(new[] { 1.5f, 2f }, back.Weights);
+            Assert.Equal(12, again.Count);
+        }
+
+        [Fact]
+        public void ModifiableRefusesAMissingWrapperPathOrObject()
+        {
+            var data = new DataModifiable(new DataFactory().GetWrapper(DataType.JSON));
+
+            Assert.Throws<ArgumentNullException>(() => new DataModifiable(null));
+            Assert.Throws<ArgumentNullException>(() => data.Write("", new Crate()));
+            Assert.Throws<ArgumentNullException>(() => data.Write<Crate>("crate.json", null));
+            Assert.Throws<ArgumentNullException>(() => data.Read(null, typeof(Crate)));
+        }
+
+        [Fact]
+        public void UnknownDataTypeGetsTheWrapperThatDoesNothing()
+        {
+            var data = new DataModifiable(new DataFactory().GetWrapper((DataType)9));
+
+            Assert.Throws<NotImplementedException>(() => data.Read<Crate>("crate"));
+        }
+
+        [Fact]
+        public void ItemEditorDataReaderKeepsObjectsAndTextInFiles()
+        {
+            string folder = Application.persistentDataPath;
+            ItemEditorDataReader.SaveObject(new Crate { Name = "Pipes" }, "crate");
+            ItemEditorDataReader.StringToFile("{'items':[]}", "catalogue", folder, "json");
+
+            Assert.Equal("Pipes", ItemEditorDataReader.LoadObject<Crate>("crate").Name);
+            Assert.Equal("{'items':[]}", ItemEditorDataReader.FileToString("catalogue", folder, "json"));
+
+            ItemEditorDataReader.DeleteData("crate");
+            Assert.Null(ItemEditorDataReader.LoadObject<Crate>("crate"));
+            ItemEditorDataReader.DeleteAllFiles();
+            Assert.Empty(Directory.GetFiles(folder));
+        }
+
+        [Fact]
+        public void JointSettingsAreSavedAndLoadedByJointHelperConfiguration()
+        {
+            string previous = Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Assets"));
+            Directory.SetCurrentDirectory(Application.persistentDataPath);
+            try
+            {
+                JointHelperConfiguration source = Make<JointHelperConfiguration>("Boom", c =>
+                {
+                    c.gameObject.AddComponent<ConfigurableJointHelper>();
+                    ConfigurableJoint joint = c.gameObject.AddComponent<ConfigurableJoint>();
+                    joint.anchor = new Vector3(1, 2, 3);
+                    joint.xMotion = ConfigurableJointMotion.Locked;
+                    joint.slerpDrive = new JointDrive { positionSpring = 50, maximumForce = 10 };
+                    joint.lowAngularXLimit = new SoftJointLimit { limit = -30 };
+                    joint.breakForce = 500;
+                });
+                source.SaveConfigurationData();
+                JointHelperConfiguration copy = Make<JointHelperConfiguration>("Copy", c =>
+                {
+                    c.gameObject.AddComponent<ConfigurableJointHelper>();
+                    c.Configuration = new TextAsset("Assets/Test.txt");
+                });
+                copy.LoadConfigurationData();
+
+                ConfigurableJoint loaded = copy.GetComponent<ConfigurableJoint>();
+                Assert.Equal(new Vector3(1, 2, 3), loaded.anchor);
+                Assert.Equal(ConfigurableJointMotion.Locked, loaded.xMotion);
+                Assert.Equal(ConfigurableJointMotion.Free, loaded.yMotion);
+                Assert.Equal(50, loaded.slerpDrive.positionSpring);
+                Assert.Equal(10, loaded.slerpDrive.maximumForce);
+                Assert.Equal(-30, loaded.lowAngularXLimit.limit);
+                Assert.Equal(500, loaded.breakForce);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(previous);
+            }
+        }
+
+        [Fact]
+        public void SavingWithoutAJointThrows()
+        {
+            JointHelperConfiguration configuration = Make<JointHelperConfiguration>("Empty", c => c.gameObject.AddComponent<ConfigurableJointHelper>());
+
+            Assert.Throws<NullReferenceException>(() => configuration.SaveConfigurationData());
+        }
+
+        #endregion
+
         #region J38 image registries
+
+        private class Atlas : IAtlasInfo
+        {
+            public string AtlasName { get; set; }
+            public List<ISpriteInfo> SpriteInfos { get; set; }
+        }
+
+        private class SpriteEntry : ISpriteInfo
+        {
+            public string SpriteName { get; set; }
+            public UnityEngine.Object Source { get; set; }
+            public Sprite TargetSprite { get; set; }
+        }
+
+        [Fact]
+        public void AtlasRegistryAddsGetsDeletesAndFallsBackToTheFactoryDefault()
+        {
+            var repository = new AtlasInfoRepository(new AtlasInfoContext(new AtlasInfoFactory()));
+            var vehicles = new Atlas { AtlasName = "Vehicles", SpriteInfos = new List<ISpriteInfo>() };
+            var menus = new Atlas { AtlasName = "Menus" };
+
+            repository.Add(vehicles);
+            repository.Add(menus);
+            Assert.Same(vehicles, repository.Get("Vehicles"));
+            Assert.Equal(new IAtlasInfo[] { vehicles, menus }, repository.GetAll());
+
+            repository.Delete(vehicles);
+            Assert.Null(repository.Get("Vehicles"));
+            repository.DeleteAll();
+            Assert.Empty(repository.GetAll());
+        }
+
+        [Fact]
+        public void SpriteRegistryAddsGetsDeletesAndFallsBackToTheFactoryDefault()
+        {
+            var repository = new SpriteInfoRepository(new SpriteInfoContext(new SpriteInfoFactory()));
+            var dumper = new SpriteEntry { SpriteName = "Dumper" };
+
+            repository.Add(dumper);
+            Assert.Same(dumper, repository.Get("Dumper"));
+            Assert.Equal(new ISpriteInfo[] { dumper }, repository.GetAll());
+
+            repository.Delete(dumper);
+            Assert.Null(repository.Get("Dumper"));
+        }
+
+        [Fact]
+        public void RegistriesRefuseEmptyNamesMissingEntriesAndForeignObjects()
+        {
+            var atlases = new AtlasInfoRepository(new AtlasInfoContext(new AtlasInfoFactory()));
+
+            Assert.Throws<ArgumentNullException>(() => atlases.Get(string.Empty));
+            Assert.Throws<ArgumentNullException>(() => atlases.Add(null));
+            Assert.Throws<NullReferenceException>(() => new SpriteInfoRepository(null));
+            Assert.Throws<NullReferenceException>(() => new AtlasInfoContext(new AtlasInfoFactory()).Add(new SpriteEntry()));
+        }
 
         [Fact]
         public void ImageIdRegistryAddsGetsDeletesAndFallsBackToTheDefaultLocation()
