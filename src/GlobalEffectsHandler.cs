@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WelbeVel.Api.Effects;
+using WelbeVel.Effects.Api;
 using WelbeVel.Effects.Impl;
 
 public class GlobalEffectsHandler : EffectsHandler

@@ -1,5 +1,5 @@
 using UnityEngine;
-using WelbeVel.Api.Effects;
+using WelbeVel.Effects.Api;
 
 public class VFXOnDestroy : MonoBehaviour
 {

@@ -15,6 +15,10 @@ namespace WelbeVel.UI
         #region Variebles
         public Text TitelText;
         public Text Text;
+        /// <summary>
+        /// Shows the message box's sprite; hidden when the box has none.
+        /// </summary>
+        public Image Image;
         public UIButton[] ConfirmButton;
         public UIButton[] CancelButton;
 
