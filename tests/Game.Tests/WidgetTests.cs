@@ -111,7 +111,7 @@ namespace Game.Tests
                 b.buttonBehaviours.Add(behaviour);
             });
 
-            Object.Destroy(button);
+            Object.DestroyImmediate(button);
             Engine.Frame(0.02f);
 
             Assert.True(behaviour == null);

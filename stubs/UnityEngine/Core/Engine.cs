@@ -505,10 +505,6 @@ namespace UnityEngine
             var go = new GameObject(source.name, true);
             go.tag = source.tag;
             go.layer = source.layer;
-            if (!source.activeSelf)
-            {
-                go.SetActive(false);
-            }
             map[source] = go;
             foreach (Component c in source.Components)
             {
@@ -525,6 +521,11 @@ namespace UnityEngine
                 }
                 go.AttachClone(copy);
                 map[c] = copy;
+            }
+            // Deactivated once its Transform is in place.
+            if (!source.activeSelf)
+            {
+                go.SetActive(false);
             }
             foreach (Transform child in source.transform.Children)
             {
