@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-using SidarLoadingScreen;
+using WelnoliaLoadingScreen;
 
 public class ProgressBar : MonoBehaviour
 {
