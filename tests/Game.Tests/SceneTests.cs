@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using WelbeVel.ItemEditor;
+using WelbeVel.Scenes;
 using WelnoliaLoadingScreen;
 using Xunit;
 
@@ -9,6 +12,31 @@ namespace Game.Tests
 {
     public class SceneTests : EngineTest
     {
+        private readonly List<string> _unloaded = new List<string>();
+
+        public SceneTests()
+        {
+            SceneManager.sceneUnloaded += OnSceneUnloaded;
+        }
+
+        public override void Dispose()
+        {
+            SceneManager.sceneUnloaded -= OnSceneUnloaded;
+            base.Dispose();
+        }
+
+        private void OnSceneUnloaded(Scene scene)
+        {
+            _unloaded.Add(scene.name);
+        }
+
+        /// <summary>The menu's part: the catalogue is loaded and a mission chosen.</summary>
+        private static void ChooseMission(string name)
+        {
+            ResourceDatabase.Init();
+            MissionInfoHandler.SetCurrentMission(name);
+        }
+
         private static string[] LoadedScenes()
         {
             return Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name).ToArray();
@@ -27,7 +55,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FakeLoadingFillsTheBarThenUnloadsItsSceneAndHidesTheScreen()
+        public void J2_LoadCurrentMissionLoadsTheGameSequenceWithTheMissionsScene()
+        {
+            ChooseMission("Mission 2");
+            int starts = 0;
+            SceneController controller = Make<SceneController>(setup: c => c.OnStartLoading.AddListener(() => starts++));
+            controller.LoadCurrentMission();
+            Assert.Equal(1, starts);
+            Engine.Run(0.1f, 0.02f);
+            Assert.Equal(new[] { "UISetup", "Mission 2", "FakeLoading" }, LoadedScenes());
+            Assert.Equal("UISetup", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void J3_FakeLoadingFillsTheBarThenUnloadsItsSceneAndHidesTheScreen()
         {
             var content = new GameObject("Content");
             Image bar = Make<Image>();
@@ -49,6 +90,46 @@ namespace Game.Tests
             Assert.False(content.activeSelf);
             Assert.Equal("100%", text.text);
             Assert.Equal(new[] { "Boot" }, LoadedScenes());
+        }
+
+        [Fact]
+        public void LoadingALoadedSceneMarkedToReloadUnloadsItFirst()
+        {
+            ChooseMission("Mission 1");
+            Make<SceneController>().LoadMenu();
+            Engine.Run(0.1f, 0.02f);
+            Assert.Equal(new[] { "Menu", "FakeLoading" }, LoadedScenes());
+            _unloaded.Clear();
+
+            Make<SceneController>().LoadCurrentMission();
+            Assert.Equal(new[] { "FakeLoading" }, _unloaded);
+            Engine.Run(0.1f, 0.02f);
+            Assert.Equal("FakeLoading", LoadedScenes().Last());
+        }
+
+        [Fact]
+        public void LoadingASequenceAgainUnloadsWhatItLoadedBefore()
+        {
+            ChooseMission("Bonus 1");
+            Make<SceneController>().LoadCurrentMission();
+            Engine.Run(0.1f, 0.02f);
+            _unloaded.Clear();
+
+            Make<SceneController>().LoadCurrentMission();
+            Assert.Equal(new[] { "UISetup", "Bonus 1" }, _unloaded);
+        }
+
+        [Fact]
+        public void LoadLevelReplacesTheMenuWithTheGameUi()
+        {
+            LoadLevel loadLevel = Make<LoadLevel>();
+            loadLevel.LoadMainMenu();
+            Engine.Frame(0.02f);
+            LoadLevel menuButton = Make<LoadLevel>();
+            menuButton.LoadGame();
+            Engine.Frame(0.02f);
+            Assert.Equal(new[] { "UISetup" }, LoadedScenes());
+            Assert.True(menuButton == null);
         }
 
         [Fact]
