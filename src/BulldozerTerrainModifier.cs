@@ -9,6 +9,16 @@ public class BulldozerTerrainModifier : TerrainModifier
     private bool InZone;
     private FlattenTarget curTarget;
 
+    /// <summary>
+    /// The base sets the full factor at start; the blade starts outside any zone, so it is zeroed
+    /// unless a zone was entered first.
+    /// </summary>
+    protected override void Start()
+    {
+        base.Start();
+        subtractFactor = InZone ? terrainSubtractFactor : 0;
+    }
+
     public void ToggleInZone(bool state, FlattenTarget target = null) 
     {
         InZone = state;

@@ -41,7 +41,7 @@ public class TerrainModifier : MonoBehaviour, IBehaviourState
         _isEnabled = !_isEnabled;
     }
 
-    void Start()
+    protected virtual void Start()
     {
         BakedAlphaArray baa = GetComponent<BakedAlphaArray>();
 

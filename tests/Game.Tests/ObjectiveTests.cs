@@ -139,6 +139,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PalletReportsPlacedConnectedAndRemovedWithItsIdOnTheBus()
+        {
+            var heard = new List<string>();
+            var listener = new GameObject("Mission").AddComponent<EventController>();
+            listener.AddListener<PalletePlacedEvent>(e => heard.Add("placed " + e.ID));
+            listener.AddListener<PalleteConnectedEvent>(e => heard.Add("connected " + e.ID));
+            listener.AddListener<PalleteRemovedEvent>(e => heard.Add("removed " + e.ID));
+            ForkliftPallete pallet = Pallet(7, new Vector3(0f, 1f, 0f));
+            ForkliftPallete below = Pallet(8, Vector3.zero);
+            var events = pallet.gameObject.AddComponent<ForkliftPalleteEvents>();
+            pallet.PalletePlaced.AddListener(events.OnPalletePlaced);
+            pallet.PalleteConnected.AddListener(events.OnPalleteConnected);
+            pallet.PalleteRemoved.AddListener(events.OnPalleteRemoved);
+            Engine.Frame(0.02f);
+
+            pallet.SendMessage("OnTriggerEnter", Body("DropoffCarton"));
+            pallet.SendMessage("OnTriggerEnter", Body("PalleteFork"));
+            pallet.SendMessage("OnTriggerEnter", below.GetComponent<BoxCollider>());
+            pallet.SendMessage("OnTriggerExit", Body("DropoffCarton"));
+            Engine.Frame(0.02f);
+
+            Assert.Equal(new[] { "placed 7", "connected 7", "removed 7" }, heard);
+            Assert.Equal(Color.yellow, pallet.markerMesh.material.GetColor("_Color"));
+        }
+
+        [Fact]
         public void PalletOnTheForkIsPlacedWhenTheForkLeavesAndOnlyStackedPalletsConnect()
         {
             var placed = new List<int>();

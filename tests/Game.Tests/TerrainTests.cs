@@ -177,5 +177,90 @@ namespace Game.Tests
             terrain.gameObject.SetActive(false);
             Assert.Equal(0.5f, HeightAt(terrain, 3, 3), 4);
         }
+        /// <summary>A bulldozer blade, enabled as the prefab holds it, over the middle of the terrain.</summary>
+        private static BulldozerTerrainModifier Blade(Vector3 position)
+        {
+            var go = new GameObject("Blade");
+            go.SetActive(false);
+            go.tag = "Blade";
+            go.transform.position = position;
+            Shape(go);
+            go.AddComponent<BoxCollider>();
+            var blade = go.AddComponent<BulldozerTerrainModifier>();
+            blade.SetEnabledState(true);
+            go.SetActive(true);
+            return blade;
+        }
+
+        private static FlattenTarget Zone(float target)
+        {
+            return Make<FlattenTarget>("Flatten zone", z =>
+            {
+                z.tag = "Blade";
+                z.TargetSandAmount = target;
+            });
+        }
+
+        [Fact]
+        public void BladeDigsAndCreditsOnlyInsideTheZoneWhichIsReachedOnce()
+        {
+            Terrain terrain = ObjectiveTerrain();
+            BulldozerTerrainModifier blade = Blade(new Vector3(16f, 6f, 16f));
+            FlattenTarget zone = Zone(0.1f);
+            int reached = 0;
+            float progress = 0f;
+            zone.OnDumpTargetReached.AddListener(() => reached++);
+            zone.OnDumpingSand.AddListener(p => progress = p);
+
+            Engine.Run(2 * Frame, Frame);
+            Assert.Equal(0.5f, HeightAt(terrain, 16, 16), 4);
+
+            zone.SendMessage("OnTriggerEnter", blade.GetComponent<Collider>());
+            Engine.Run(3 * Frame, Frame);
+            Assert.Equal(0.488f, HeightAt(terrain, 16, 16), 4);
+            Assert.Equal(1.92f, progress, 3);
+            Assert.Equal(1, reached);
+
+            zone.SendMessage("OnTriggerExit", blade.GetComponent<Collider>());
+            Engine.Run(2 * Frame, Frame);
+            Assert.Equal(0.488f, HeightAt(terrain, 16, 16), 4);
+        }
+
+        [Fact]
+        public void BonusCountsEachMarkedObjectOnceAndOnlyWhenThePlayerHitsIt()
+        {
+            var hud = new GameObject("HUD");
+            hud.tag = "HUD";
+            new GameObject("AUX").transform.SetParent(hud.transform, false);
+            var counter = new GameObject("Counter");
+            counter.AddComponent<TextDisplayReferencer>().TextDisplay = counter.AddComponent<Text>();
+            var root = new GameObject("Destroyables").transform;
+            GameObject cone = new GameObject("Cone"), barrel = new GameObject("Barrel");
+            cone.transform.SetParent(root, false);
+            barrel.transform.SetParent(root, false);
+            int finished = 0;
+            BulldozerBonus bonus = Make<BulldozerBonus>(setup: b =>
+            {
+                b.DestroyablesRoot = root;
+                b.UIPrefab = counter;
+            });
+            bonus.FinishHandler += () => finished++;
+            Engine.Frame(Frame);
+            Text shown = hud.transform.FindChild("AUX").GetComponentInChildren<Text>();
+            Assert.Equal("2/2", shown.text);
+
+            var player = new GameObject("Bulldozer").AddComponent<BoxCollider>();
+            player.tag = "Player";
+            cone.SendMessage("OnCollisionEnter", new Collision(new GameObject("Wall").AddComponent<BoxCollider>(), Vector3.forward));
+            cone.SendMessage("OnCollisionEnter", new Collision(player, Vector3.forward));
+            cone.SendMessage("OnCollisionEnter", new Collision(player, Vector3.forward));
+            Engine.Frame(Frame);
+            Assert.True(cone == null);
+            Assert.Equal("1/2", shown.text);
+
+            barrel.SendMessage("OnCollisionEnter", new Collision(player, Vector3.forward));
+            Assert.Equal(1, finished);
+            Assert.Equal("0/2", shown.text);
+        }
     }
 }
