@@ -1,6 +1,5 @@
 using UnityEngine;
 using WelbeVel.Events.Impl;
-using WelbeVel.Vehicles;
 
 /// <summary>
 /// All behaviour comes from VehicleCommonControls; this type only names the bulldozer.

@@ -32,7 +32,7 @@ public class CarCamerasConfig : EventController
     {
         // Matches by the vehicle type's enum name, and only when control is being handed over
         // rather than cleared.
-        if (GetComponent<VehicleControllerBase>().VehicleType.ToString() == e.ID && e.ControlType != ControlType.None)
+        if (GetComponent<VehicleControllerBase>().VehicleType.ToString() == e.ID && e.ControlType != VehicleControlType.NotControllable)
             SetCameraData();   
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using VehicleSystem;
 using WelbeVel.Events.Api;
 
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
-using VehicleSystem;
 using WelbeVel.Events.Api;
 
 

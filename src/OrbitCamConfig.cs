@@ -1,7 +1,6 @@
 using UnityEngine;
 using WelbeVel.Events.Api;
 using WelbeVel.Events.Impl;
-using Debug = WelbeVel.Utils.Attributes.GUITools.DebugLoggerConditionalAttribute;
 
 public class OrbitCamConfig : EventController
 {
@@ -26,11 +25,11 @@ public class OrbitCamConfig : EventController
 
 	/// <summary>
 	/// Only reacts when the event ID matches this vehicle's type name and the control type is not
-	/// None. A VehicleControllerBase must be on the same object.
+	/// NotControllable. A VehicleControllerBase must be on the same object.
 	/// </summary>
 	private void OnControlTypeChanged(ChangeControlTypeEvent e)
 	{
-		if (GetComponent<VehicleControllerBase>().VehicleType.ToString() == e.ID && e.ControlType != VehicleControlType.None)
+		if (GetComponent<VehicleControllerBase>().VehicleType.ToString() == e.ID && e.ControlType != VehicleControlType.NotControllable)
 		{
 			SetCameraData();
 		}

@@ -13,14 +13,14 @@ public class TestEvents : EventController
 	public bool RaiseEvents = false;
 	public bool ListenEvents = false;
 	
-	private ForkLiftAnimations _forkLift = null;
+	private LoaderAnimations _forkLift = null;
 
 	public TestEvents() { }
 
 	private void Awake()
 	{
-		// Takes the first ForkLiftAnimations found; it is null if the scene has none.
-		_forkLift = FindObjectOfType<ForkLiftAnimations>();
+		// Takes the first LoaderAnimations found; it is null if the scene has none.
+		_forkLift = FindObjectOfType<LoaderAnimations>();
 	}
 
 	protected override void OnEnable()
@@ -83,13 +83,13 @@ public class TestEvents : EventController
 }
 
 /// <summary>
-/// Base for fork-lift commands; it carries the target ForkLiftAnimations.
+/// Base for fork-lift commands; it carries the target LoaderAnimations.
 /// </summary>
 public class ForkLiftControlEvent : BaseEvent
 {
-	public ForkLiftAnimations ForkLift;
+	public LoaderAnimations ForkLift;
 
-	public ForkLiftControlEvent(ForkLiftAnimations forkLift)
+	public ForkLiftControlEvent(LoaderAnimations forkLift)
 	{
 		ForkLift = forkLift;
 	}
@@ -100,7 +100,7 @@ public class ForkLiftControlEvent : BaseEvent
 /// </summary>
 public class ForkLiftControlUpEvent : ForkLiftControlEvent
 {
-	public ForkLiftControlUpEvent(ForkLiftAnimations forkLift) : base(forkLift)
+	public ForkLiftControlUpEvent(LoaderAnimations forkLift) : base(forkLift)
 	{
 		forkLift.GoUp();
 	}
@@ -108,7 +108,7 @@ public class ForkLiftControlUpEvent : ForkLiftControlEvent
 
 public class ForkLiftControlDownEvent : ForkLiftControlEvent
 {
-	public ForkLiftControlDownEvent(ForkLiftAnimations forkLift) : base(forkLift)
+	public ForkLiftControlDownEvent(LoaderAnimations forkLift) : base(forkLift)
 	{
 		forkLift.GoDown();
 	}
@@ -116,7 +116,7 @@ public class ForkLiftControlDownEvent : ForkLiftControlEvent
 
 public class ForkLiftControlResetEvent : ForkLiftControlEvent
 {
-	public ForkLiftControlResetEvent(ForkLiftAnimations forkLift) : base(forkLift)
+	public ForkLiftControlResetEvent(LoaderAnimations forkLift) : base(forkLift)
 	{
 		forkLift.ResetToZero();
 	}
