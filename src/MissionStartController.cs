@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using WelbeVel.Project;
 
 /// <summary>
 /// Forwards MissionStartEvent to the inspector-configured OnMissionStarted.

@@ -14,6 +14,7 @@ public class Timer : MonoBehaviour, ITimer
 	[SerializeField] protected int _maxCount = DefaultMaxCount;
 	protected int _count;
 	protected bool _isCounting;
+	private Coroutine _counting;
 	public TimerStateChanged OnTimerStateChanged;
 
 	public float Delay => _delay;
@@ -46,7 +47,7 @@ public class Timer : MonoBehaviour, ITimer
 		{
 			_isCounting = true;
 			StateChanged(TimerState.Started);
-			StartCoroutine(Counting());
+			_counting = StartCoroutine(Counting());
 		}
 	}
 
@@ -54,7 +55,11 @@ public class Timer : MonoBehaviour, ITimer
 	{
 		_isCounting = false;
 		_count = 0;
-		StopCoroutine(Counting());
+		if (_counting != null)
+		{
+			StopCoroutine(_counting);
+			_counting = null;
+		}
 		StateChanged(TimerState.Stopted);
 	}
 
@@ -73,9 +78,10 @@ public class Timer : MonoBehaviour, ITimer
 			_count++;
 		}
 
-		// The count is reset before Completed is raised. With a max count of zero, Completed
-		// follows Counting in the same frame.
+		// The count is reset before Completed is raised, and the timer can start again. With a max
+		// count of zero, Completed follows Counting in the same frame.
 		_count = 0;
+		_isCounting = false;
 		StateChanged(TimerState.Completed);
 	}
 
