@@ -94,6 +94,72 @@ namespace Game.Tests
             Assert.Equal(MissionObjectiveState.Active, second.ObjectiveState);
         }
 
+        [Fact]
+        public void FailureRulesAndBonusTicksEachTakeTheirStar()
+        {
+            StarManager stars = MakeStars(out NoCollisionModifier noCollision, out TimeLimitModifier timeLimit, 2f);
+            BonusObjective bonus = MakeBonus(100f, 100f, 60f);
+            noCollision.SetModifierActive();
+            timeLimit.SetModifierActive();
+
+            Engine.Run(1f, 0.25f);
+            stars.GetComponent<MissionModifierEvents>().RaiseEvent(new OnCollisionEvent(Hit("Wall")));
+            Assert.Equal(new[] { false, true, true }, States(stars));
+            Engine.Run(1f, 0.25f);
+            Assert.Equal(new[] { false, false, true }, States(stars));
+            bonus.OnTick(61f);
+            Assert.Equal(new[] { false, false, false }, States(stars));
+            Assert.False(noCollision.Validate());
+        }
+
+        [Fact]
+        public void TimeLimitFailsWhenItsTimeIsUsedUpExactly()
+        {
+            StarManager stars = MakeStars(out NoCollisionModifier noCollision, out TimeLimitModifier timeLimit, 1f);
+            timeLimit.SetModifierActive();
+
+            Engine.Run(0.75f, 0.25f);
+            Assert.True(stars.StarTwoState);
+            Engine.Frame(0.25f);
+            Assert.False(stars.StarTwoState);
+            Assert.False(timeLimit.Active);
+        }
+
+        [Fact]
+        public void IgnoredTagsAndInactiveRulesCostNoStar()
+        {
+            StarManager stars = MakeStars(out NoCollisionModifier noCollision, out TimeLimitModifier timeLimit, 1f);
+            var events = stars.GetComponent<MissionModifierEvents>();
+            Engine.Frame(0.1f);
+
+            events.RaiseEvent(new OnCollisionEvent(Hit("Wall")));
+            noCollision.SetModifierActive();
+            events.RaiseEvent(new OnCollisionEvent(Hit("Terrain")));
+            events.RaiseEvent(new OnCollisionEvent(Hit("PalleteCarton")));
+            Engine.Run(2f, 0.25f);
+
+            Assert.Equal(new[] { true, true, true }, States(stars));
+            Assert.True(noCollision.Validate());
+        }
+
+        [Fact]
+        public void BonusTicksTakeEveryStarWhoseTimeIsReachedOnce()
+        {
+            StarManager stars = Make<StarManager>();
+            BonusObjective bonus = MakeBonus(30f, 60f, 90f);
+            var lost = new List<int>();
+            bonus.GetComponent<StarCounterEvents>().OnDeactivateStar.AddListener(lost.Add);
+            Engine.Frame(0.1f);
+
+            bonus.OnTick(29.9f);
+            Assert.True(bonus.Validate());
+            bonus.OnTick(60f);
+            bonus.OnTick(61f);
+            Assert.Equal(new[] { 0, 1 }, lost);
+            Assert.Equal(new[] { false, false, true }, States(stars));
+            Assert.False(bonus.Validate());
+        }
+
         /// <summary>The mission's manager object, wired as the scene wires it.</summary>
         private static MissionManager MakeManager(float waitTime = 20f)
         {
@@ -119,6 +185,64 @@ namespace Game.Tests
         private static T MakeObjective<T>(int order, bool global = false) where T : MissionObjective
         {
             return Make<T>("Objective " + order, o => { o.objectiveOrder = order; o.GlobalObjective = global; });
+        }
+
+        /// <summary>
+        /// The star part of a mission object: a no-collision rule bound to star one and a time limit
+        /// bound to star two, their failures carried by the bus to the binder.
+        /// </summary>
+        private static StarManager MakeStars(out NoCollisionModifier noCollision, out TimeLimitModifier timeLimit, float seconds)
+        {
+            NoCollisionModifier collisionRule = Make<NoCollisionModifier>();
+            TimeLimitModifier timeRule = Make<TimeLimitModifier>(setup: t => SetField(t, "totalTimeSeconds", seconds));
+            StarManager stars = Make<StarManager>("Mission", s =>
+            {
+                var binder = s.gameObject.AddComponent<StarRewardBinder>();
+                binder.Gates = new BoolGateBase[] { collisionRule, timeRule, null };
+                var binderEvents = s.gameObject.AddComponent<BinderEvents>();
+                binderEvents.ModifierFailed = new BinderEvents.OnModifierFailedEvent();
+                binderEvents.ModifierFailed.AddListener(binder.StarFailed);
+                binderEvents.BonusFailed = new BinderEvents.OnBonusObjectiveFailedEvent();
+                binderEvents.BonusFailed.AddListener(binder.StarFailed);
+                var modifierEvents = s.gameObject.AddComponent<MissionModifierEvents>();
+                modifierEvents.OnCollision = new MissionModifierEvents.OnCollisionUnityEvent();
+                modifierEvents.OnCollision.AddListener(collisionRule.OnCollisionEnterEvent);
+                collisionRule.ModifierFailed = new MissionModifier.OnModifierFailedEvent();
+                collisionRule.ModifierFailed.AddListener(modifierEvents.OnModifierFailed);
+                timeRule.ModifierFailed = new MissionModifier.OnModifierFailedEvent();
+                timeRule.ModifierFailed.AddListener(modifierEvents.OnModifierFailed);
+            });
+            noCollision = collisionRule;
+            timeLimit = timeRule;
+            return stars;
+        }
+
+        private static BonusObjective MakeBonus(float one, float two, float three)
+        {
+            return Make<BonusObjective>("Bonus", b =>
+            {
+                b.StarOneCondition = one;
+                b.StarTwoCondition = two;
+                b.StarThreeCondition = three;
+                b.gameObject.AddComponent<StarRewardBinder>();
+                b.gameObject.AddComponent<StarCounterEvents>().OnDeactivateStar = new StarCounterEvents.DeactivateStarEvnt();
+            });
+        }
+
+        private static Collision Hit(string tag)
+        {
+            var other = new GameObject(tag) { tag = tag };
+            return new Collision(other.AddComponent<BoxCollider>(), Vector3.forward);
+        }
+
+        private static bool[] States(StarManager stars)
+        {
+            return new[] { stars.StarOneState, stars.StarTwoState, stars.StarThreeState };
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -37,6 +38,48 @@ namespace Game.Tests
             Assert.Equal(1, timer.Count);
             Engine.Run(1f, 0.1f);
             Assert.Single(states, TimerState.Completed);
+        }
+
+        [Fact]
+        public void UITimerShowsTheElapsedTimeWhileRunning()
+        {
+            UITimer timer = Make<UITimer>(setup: t => t.gameObject.AddComponent<Text>());
+            Text label = timer.GetComponent<Text>();
+            var formatted = new List<string>();
+            timer.OnFormattedElapsed.AddListener(formatted.Add);
+
+            Engine.Frame(0.5f);
+            Assert.Equal("00:00", label.text);
+            timer.RaiseEvent(new StartTimerEvent());
+            Engine.Run(65.5f, 0.5f);
+            Assert.Equal("01:05", label.text);
+            timer.RaiseEvent(new StopTimerEvent());
+            Engine.Run(5f, 0.5f);
+            Assert.Equal("01:05", label.text);
+            Assert.Equal("01:05", formatted[formatted.Count - 1]);
+
+            timer.RaiseEvent(new ResetTimerEvent());
+            timer.RaiseEvent(new StartTimerEvent());
+            Engine.Frame(1f);
+            Assert.Equal("00:01", label.text);
+        }
+
+        [Fact]
+        public void ParkTimerCompletesAfterItsTicksUnlessTheCarLeavesTheSpot()
+        {
+            int completed = 0;
+            ParkTimer timer = Make<ParkTimer>(setup: t => t.onComplete = () => completed++);
+
+            timer.StartTimer();
+            Engine.Run(2f, 0.5f);
+            timer.WrongParking();
+            Engine.Run(2f, 0.5f);
+            Assert.Equal(0, completed);
+
+            timer.StartTimer();
+            Engine.Run(3f, 0.5f);
+            Assert.Equal(1, completed);
+            Assert.False(timer.isCounting);
         }
     }
 }
