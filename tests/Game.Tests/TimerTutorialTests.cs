@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -80,6 +81,49 @@ namespace Game.Tests
             Engine.Run(3f, 0.5f);
             Assert.Equal(1, completed);
             Assert.False(timer.isCounting);
+        }
+
+        [Fact]
+        public void SwipeHintShowsTheLeftHandThenTheRightAndHidesThePanel()
+        {
+            Sprite frame1 = new Sprite(), frame2 = new Sprite();
+            SwipeInformationAnimation swipe = Make<SwipeInformationAnimation>(setup: s =>
+            {
+                s.LeftHand = new GameObject("Left").AddComponent<Image>();
+                s.RightHand = new GameObject("Right").AddComponent<Image>();
+                s.Frame1 = frame1;
+                s.Frame2 = frame2;
+            });
+            Assert.False(swipe.LeftHand.enabled);
+
+            Engine.Frame(0f);
+            Engine.Run(0.5f, 0.05f);
+            Assert.True(swipe.LeftHand.enabled);
+            Assert.Same(frame1, swipe.LeftHand.sprite);
+            Engine.Run(0.2f, 0.05f);
+            Assert.Same(frame2, swipe.LeftHand.sprite);
+            Engine.Run(1.4f, 0.05f);
+            Assert.False(swipe.LeftHand.enabled);
+            Assert.False(swipe.RightHand.enabled);
+            Engine.Run(0.4f, 0.05f);
+            Assert.True(swipe.RightHand.enabled);
+            Engine.Run(1.6f, 0.05f);
+            Assert.False(swipe.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TweenYoyoMovesToTheOffsetAndBack()
+        {
+            TweenYoyo yoyo = Make<TweenYoyo>(setup: y => { y.EaseType = Ease.Linear; y.transform.localPosition = new Vector3(1f, 2f, 0f); });
+
+            Engine.Frame(0.1f);
+            Engine.Run(0.5f, 0.1f);
+            Assert.Equal(2.5f, yoyo.transform.localPosition.y, 3);
+            Engine.Run(1f, 0.1f);
+            Assert.Equal(2.5f, yoyo.transform.localPosition.y, 3);
+            Engine.Run(0.5f, 0.1f);
+            Assert.Equal(2f, yoyo.transform.localPosition.y, 3);
+            Assert.Equal(1f, yoyo.transform.localPosition.x, 3);
         }
     }
 }
