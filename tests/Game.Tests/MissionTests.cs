@@ -3,20 +3,36 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
+using UnityEngine.UI;
+using WelbeVel.ItemEditor;
 using Xunit;
 
 namespace Game.Tests
 {
     public class MissionTests : EngineTest
     {
+        public MissionTests()
+        {
+            // The game starts afresh: the current mission and the save unloaded, the catalogue read.
+            foreach (Type type in new[] { typeof(ResourceDatabase), typeof(SaveSystem), typeof(MissionInfoHandler) })
+            {
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (!f.IsLiteral && !f.IsInitOnly)
+                    {
+                        f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                    }
+                }
+            }
+            ResourceDatabase.Init();
+        }
+
         [Fact]
         public void ObjectivesBecomeActiveInOrderAndTheLastCompletesTheMission()
         {
             MissionManager manager = MakeManager();
             int started = 0, completed = 0;
-            MissionStartController startController = Make<MissionStartController>(setup: c => c.OnMissionStarted = new UnityEvent());
-            startController.OnMissionStarted.AddListener(() => started++);
+            Make<MissionStartController>().OnMissionStarted.AddListener(() => started++);
             manager.MissionComplete.AddListener(() => completed++);
             LoaderObjective third = MakeObjective<LoaderObjective>(3);
             LoaderObjective first = MakeObjective<LoaderObjective>(1);
@@ -143,39 +159,95 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BonusTicksTakeEveryStarWhoseTimeIsReachedOnce()
+        public void BonusTicksTakeEveryStarWhoseTimeFromTheCatalogueIsReachedOnce()
         {
+            MissionInfoHandler.SetCurrentMission("Bonus 1");
             StarManager stars = Make<StarManager>();
-            BonusObjective bonus = MakeBonus(30f, 60f, 90f);
+            BonusObjective bonus = Make<BonusObjective>("Bonus", b =>
+            {
+                b.gameObject.AddComponent<StarRewardBinder>();
+                b.gameObject.AddComponent<StarCounterEvents>();
+                b.gameObject.AddComponent<BonusDataSetter>();
+            });
             var lost = new List<int>();
             bonus.GetComponent<StarCounterEvents>().OnDeactivateStar.AddListener(lost.Add);
             Engine.Frame(0.1f);
 
-            bonus.OnTick(29.9f);
+            bonus.OnTick(59.9f);
             Assert.True(bonus.Validate());
-            bonus.OnTick(60f);
-            bonus.OnTick(61f);
-            Assert.Equal(new[] { 0, 1 }, lost);
-            Assert.Equal(new[] { false, false, true }, States(stars));
+            bonus.OnTick(90f);
+            bonus.OnTick(95f);
+            Assert.Equal(new[] { 1, 2 }, lost);
+            Assert.Equal(new[] { true, false, false }, States(stars));
             Assert.False(bonus.Validate());
         }
 
-        /// <summary>The mission's manager object, wired as the scene wires it.</summary>
+        [Fact]
+        public void MissionCompleteShowsTheMissionWithItsStars()
+        {
+            MissionInfoHandler.SetCurrentMission("Mission 1");
+            MissionManager manager = MakeManager();
+            MissionCompleteScreen screen = MakeScreen();
+            manager.GetComponent<HudEvents>().OnShowMissionCompleteScreen.AddListener(screen.Show);
+            LoaderObjective objective = MakeObjective<LoaderObjective>(1);
+            Engine.Run(0.2f, 0.1f);
+            manager.QuestInfoComplete();
+            Engine.Frame(0.1f);
+
+            manager.GetComponent<StarRewardBinder>().StarFailedNonBoolGate(2);
+            objective.Complete();
+
+            Assert.True(screen.gameObject.activeSelf);
+            Assert.Equal("Mission 1", screen.TitleLabel.text);
+            Assert.Equal("Dig the marked area", screen.Objective1Description.text);
+            Assert.Equal("Finish without crashing", screen.Objective3Description.text);
+            Assert.Equal(new[] { true, false, true }, new[] { screen.Objective1Star.enabled, screen.Objective2Star.enabled, screen.Objective3Star.enabled });
+            Assert.True(screen.NextButton.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void LastMissionHidesTheNextButton()
+        {
+            MissionCompleteScreen screen = MakeScreen();
+
+            screen.Show(new MissionComplete("Mission 3", "a", "b", "c", null, true, true, true));
+            Assert.False(screen.NextButton.gameObject.activeSelf);
+            screen.Show(new MissionComplete("Mission 1", "a", "b", "c", null, true, true, true));
+            Assert.False(screen.NextButton.gameObject.activeSelf);
+        }
+
+        /// <summary>The mission complete panel, hidden until shown.</summary>
+        private static MissionCompleteScreen MakeScreen()
+        {
+            MissionCompleteScreen screen = Make<MissionCompleteScreen>("MissionCompleteScreen", s =>
+            {
+                s.TitleLabel = new GameObject("Title").AddComponent<Text>();
+                s.Objective1Description = new GameObject("Objective 1").AddComponent<Text>();
+                s.Objective2Description = new GameObject("Objective 2").AddComponent<Text>();
+                s.Objective3Description = new GameObject("Objective 3").AddComponent<Text>();
+                s.Objective1Star = new GameObject("Star 1").AddComponent<Image>();
+                s.Objective2Star = new GameObject("Star 2").AddComponent<Image>();
+                s.Objective3Star = new GameObject("Star 3").AddComponent<Image>();
+                s.NextButton = new GameObject("Next").AddComponent<Button>();
+            });
+            screen.Hide();
+            return screen;
+        }
+
+        /// <summary>The mission's manager object with its star, data and HUD parts, wired as the scene wires them.</summary>
         private static MissionManager MakeManager(float waitTime = 20f)
         {
             return Make<MissionManager>("Mission", m =>
             {
                 m.WaitTime = waitTime;
-                m.missionObjectives = new List<MissionObjective>();
-                m.globalObjectives = new List<MissionObjective>();
-                m.MissionStart = new UnityEvent();
-                m.MissionComplete = new MissionManager.OnMissionCompleteEvent();
+                m.gameObject.AddComponent<StarManager>();
+                m.gameObject.AddComponent<StarRewardBinder>();
+                m.gameObject.AddComponent<HudEvents>();
+                var collector = m.gameObject.AddComponent<MissionDataCollector>();
+                m.MissionComplete.AddListener(collector.CollectAndSend);
                 var events = m.GetComponent<MissionManagerEvents>();
-                events.OnObjectiveInitialize = new MissionManagerEvents.MissionObjectiveInitializedEvent();
                 events.OnObjectiveInitialize.AddListener(m.SubscribeToManager);
-                events.OnObjectiveStateChanged = new UnityEvent();
                 events.OnObjectiveStateChanged.AddListener(m.OnObjectiveComplete);
-                events.QuestInformationComplete = new UnityEvent();
                 events.QuestInformationComplete.AddListener(m.QuestInfoComplete);
                 m.MissionStart.AddListener(events.StartMission);
                 m.MissionComplete.AddListener(events.OnMissionComplete);
@@ -200,16 +272,11 @@ namespace Game.Tests
                 var binder = s.gameObject.AddComponent<StarRewardBinder>();
                 binder.Gates = new BoolGateBase[] { collisionRule, timeRule, null };
                 var binderEvents = s.gameObject.AddComponent<BinderEvents>();
-                binderEvents.ModifierFailed = new BinderEvents.OnModifierFailedEvent();
                 binderEvents.ModifierFailed.AddListener(binder.StarFailed);
-                binderEvents.BonusFailed = new BinderEvents.OnBonusObjectiveFailedEvent();
                 binderEvents.BonusFailed.AddListener(binder.StarFailed);
                 var modifierEvents = s.gameObject.AddComponent<MissionModifierEvents>();
-                modifierEvents.OnCollision = new MissionModifierEvents.OnCollisionUnityEvent();
                 modifierEvents.OnCollision.AddListener(collisionRule.OnCollisionEnterEvent);
-                collisionRule.ModifierFailed = new MissionModifier.OnModifierFailedEvent();
                 collisionRule.ModifierFailed.AddListener(modifierEvents.OnModifierFailed);
-                timeRule.ModifierFailed = new MissionModifier.OnModifierFailedEvent();
                 timeRule.ModifierFailed.AddListener(modifierEvents.OnModifierFailed);
             });
             noCollision = collisionRule;
@@ -225,7 +292,7 @@ namespace Game.Tests
                 b.StarTwoCondition = two;
                 b.StarThreeCondition = three;
                 b.gameObject.AddComponent<StarRewardBinder>();
-                b.gameObject.AddComponent<StarCounterEvents>().OnDeactivateStar = new StarCounterEvents.DeactivateStarEvnt();
+                b.gameObject.AddComponent<StarCounterEvents>();
             });
         }
 

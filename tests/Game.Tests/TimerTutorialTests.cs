@@ -12,7 +12,8 @@ namespace Game.Tests
         public void TimerCountsItsTicksAndReportsStartedCountingCompleted()
         {
             var states = new List<TimerState>();
-            Timer timer = Make<Timer>(setup: t => { t.OnTimerStateChanged = new TimerStateChanged(); t.OnTimerStateChanged.AddListener(states.Add); });
+            Timer timer = Make<Timer>();
+            timer.OnTimerStateChanged.AddListener(states.Add);
 
             timer.StartTimer(0.5f, 3);
             Engine.Run(1.1f, 0.1f);
@@ -29,7 +30,8 @@ namespace Game.Tests
         public void TimerStoppedAndStartedAgainCountsOnce()
         {
             var states = new List<TimerState>();
-            Timer timer = Make<Timer>(setup: t => { t.OnTimerStateChanged = new TimerStateChanged(); t.OnTimerStateChanged.AddListener(states.Add); });
+            Timer timer = Make<Timer>();
+            timer.OnTimerStateChanged.AddListener(states.Add);
 
             timer.StartTimer(1f, 2);
             Engine.Run(0.5f, 0.1f);
