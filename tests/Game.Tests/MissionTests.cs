@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -169,17 +170,19 @@ namespace Game.Tests
                 b.gameObject.AddComponent<StarCounterEvents>();
                 b.gameObject.AddComponent<BonusDataSetter>();
             });
-            var lost = new List<int>();
-            bonus.GetComponent<StarCounterEvents>().OnDeactivateStar.AddListener(lost.Add);
+            StarCounter counter = Make<StarCounter>(setup: c => c.Stars = new[] { HudStar(), HudStar(), HudStar() });
+            bonus.GetComponent<StarCounterEvents>().OnDeactivateStar.AddListener(counter.Deactivate);
             Engine.Frame(0.1f);
 
             bonus.OnTick(59.9f);
             Assert.True(bonus.Validate());
             bonus.OnTick(90f);
             bonus.OnTick(95f);
-            Assert.Equal(new[] { 1, 2 }, lost);
             Assert.Equal(new[] { true, false, false }, States(stars));
             Assert.False(bonus.Validate());
+            Engine.Run(2.1f, 0.1f);
+            Assert.Equal(new[] { 1f, 0f, 0f }, counter.Stars.Select(s => s.GetComponent<Image>().color.a));
+            Assert.Equal(-100f, counter.Stars[2].GetComponent<RectTransform>().localPosition.y, 3);
         }
 
         [Fact]
@@ -294,6 +297,14 @@ namespace Game.Tests
                 b.gameObject.AddComponent<StarRewardBinder>();
                 b.gameObject.AddComponent<StarCounterEvents>();
             });
+        }
+
+        private static GameObject HudStar()
+        {
+            var star = new GameObject("Star");
+            star.AddComponent<RectTransform>();
+            star.AddComponent<Image>();
+            return star;
         }
 
         private static Collision Hit(string tag)

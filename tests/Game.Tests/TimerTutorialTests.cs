@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
+using WelbeVel.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -24,6 +26,46 @@ namespace Game.Tests
             Assert.Equal(new[] { TimerState.Started, TimerState.Counting, TimerState.Completed }, states);
             Assert.Equal(0, timer.Count);
             Assert.False(timer.IsCounting);
+        }
+
+        [Fact]
+        public void TutorialOpensItsMenuAtMissionStartAndTheArrowFinishesAfterItsTime()
+        {
+            MissionManager mission = Make<MissionManager>();
+            var tutorialRect = new GameObject("Tutorial");
+            tutorialRect.SetActive(false);
+            Make<MenuManager>("Menus", m => m.Menus.Add(new MenuInfo { Name = "Tutorial", MenuRect = tutorialRect.AddComponent<RectTransform>(), MenuOpen = new UnityEvent() }));
+            Make<ShowTutorial>(setup: t => { t.MenuName = "Tutorial"; t.ShowArrowTutorial = true; });
+            ArcadeSlider slider = Make<ArcadeSlider>();
+            var nextArrow = new GameObject("Next arrow");
+            nextArrow.SetActive(false);
+            ArrowTutorial arrow = Make<ArrowTutorial>(setup: a => { a.ArcadeSlider = slider; a.MaxTime = 1f; a.NextArrow = new[] { nextArrow }; });
+            bool finished = false;
+            arrow.FinishedEvent.AddListener(f => finished = f);
+
+            Engine.Frame(0.1f);
+            mission.QuestInfoComplete();
+            Engine.Frame(0.1f);
+            Assert.True(tutorialRect.activeSelf);
+
+            Engine.Run(1f, 0.1f);
+            slider.value = 1f;
+            Engine.Run(0.9f, 0.1f);
+            Assert.False(finished);
+            Engine.Run(0.2f, 0.1f);
+            Assert.True(finished);
+            Assert.True(nextArrow.activeSelf);
+            Assert.False(arrow.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ArrowTutorialStaysHiddenWithoutATutorialAskingForIt()
+        {
+            Make<ShowTutorial>(setup: t => t.ShowArrowTutorial = false);
+            ArrowTutorial arrow = Make<ArrowTutorial>(setup: a => a.ArcadeSlider = Make<ArcadeSlider>());
+
+            Engine.Frame(0.1f);
+            Assert.False(arrow.gameObject.activeSelf);
         }
 
         [Fact]
