@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI; 
  
 /// <summary>
-/// Listeners must subscribe before Init, because Init can raise OnCanBeUnlocked at once.
+/// Listeners must subscribe before Init, because Init can raise OnCanBeUnlocked at once. Init
+/// also sets ID, by which listeners find the barrier again.
 /// </summary>
 public class Barrier : MonoBehaviour { 
     #region Public Fields 
@@ -45,6 +46,7 @@ public class Barrier : MonoBehaviour {
     #region Public Methods 
     public void Init(int id, int maxStars, int currentStars, bool isUnlocked, bool isEndBarrier) { 
         _id = id; 
+        ID = id; 
         _maxStars = maxStars; 
         _currentStars = currentStars; 
         _isUnlocked = isUnlocked; 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using WelbeVel.Project;
 
 /// <summary>
 /// Shows one mission's text, vehicle icon and locked marker, and records it as the current mission.

@@ -73,6 +73,14 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
 
         int stars = SaveSystem.GetTotalStars();
 
+        // Barriers are subscribed before their Init, which can raise OnCanBeUnlocked at once.
+        foreach (var barrier in BarrierButtons)
+        {
+            barrier.OnUnlocked += Barrier_OnUnlocked;
+            barrier.OnCanBeUnlocked += Barrier_OnCanBeUnlocked;
+            barrier.OnButtonPressed += Barrier_OnButtonPressed;
+        }
+
         if (_barriers != null)
         {
             if (BarrierButtons != null)
@@ -88,7 +96,9 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
                     {
                         if (barrier != null)
                         {
-                            barrier.Init(barrierData.ID, barrierData.Stars, stars, barrierData.IsUnlocked, barrierData.IsEndBarrier);
+                            // The catalogue holds no unlock state; a paid barrier is unlocked in the save.
+                            bool isUnlocked = SaveSystem.CheckIfBarrierIsUnlocked(SaveSystem.GetBarrierByID(barrierData.ID));
+                            barrier.Init(barrierData.ID, barrierData.Stars, stars, isUnlocked, barrierData.IsEndBarrier);
                         }
                     }
                 }
@@ -113,6 +123,7 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
 
                 if (button != null)
                 {
+                    button.SetLockedState(!mission.IsUnlocked);
                     button.SetStarsState(0, progress.FirstStarUnlocked);
                     button.SetStarsState(1, progress.SecondStarUnlocked);
                     button.SetStarsState(2, progress.ThirdStarUnlocked);
@@ -126,14 +137,6 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
                 }
             }
         }
-
-        foreach (var barrier in BarrierButtons)
-        {
-            barrier.OnUnlocked += Barrier_OnUnlocked;
-            barrier.OnCanBeUnlocked += Barrier_OnCanBeUnlocked;
-            barrier.OnButtonPressed += Barrier_OnButtonPressed;
-        }
-
 
         // Selection runs last so that unlocked flags from saved progress are already applied.
         SelectCurrent();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace WelbeVel.IAP
 {
-    [IAPProductMenu(typeof(NoAds))]
+    [IAPProductMenu(typeof(IAPButtonNoAds))]
     public class IAPButtonNoAds : DefaultProduct
     {
         public IAPButtonNoAds()
