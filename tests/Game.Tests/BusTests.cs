@@ -28,7 +28,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DestroyedListenerIsDroppedAndRaiseWithoutListenersDoesNothing()
+        public void DestroyedHudGetsNothingAndRaiseWithoutListenersDoesNothing()
         {
             HudEvents hud = Make<HudEvents>();
             int restarts = 0;

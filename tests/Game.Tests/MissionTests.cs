@@ -192,6 +192,8 @@ namespace Game.Tests
             MissionManager manager = MakeManager();
             MissionCompleteScreen screen = MakeScreen();
             manager.GetComponent<HudEvents>().OnShowMissionCompleteScreen.AddListener(screen.Show);
+            SaveSystem.Init();
+            manager.GetComponent<HudEvents>().OnShowMissionCompleteScreen.AddListener(Make<MissionSave>().OnMissionComplete);
             LoaderObjective objective = MakeObjective<LoaderObjective>(1);
             Engine.Run(0.2f, 0.1f);
             manager.QuestInfoComplete();
@@ -206,6 +208,8 @@ namespace Game.Tests
             Assert.Equal("Finish without crashing", screen.Objective3Description.text);
             Assert.Equal(new[] { true, false, true }, new[] { screen.Objective1Star.enabled, screen.Objective2Star.enabled, screen.Objective3Star.enabled });
             Assert.True(screen.NextButton.gameObject.activeSelf);
+            Assert.Equal(2, SaveSystem.GetTotalStars());
+            Assert.True(SaveSystem.GetMissionByID("Mission 2").IsUnlocked);
         }
 
         [Fact]
