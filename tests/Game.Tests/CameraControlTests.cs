@@ -16,11 +16,9 @@ namespace Game.Tests
             var resetHandler = cameraGo.AddComponent<OrbitCameraResetHandler>();
             var buttonGo = new GameObject("Reset button");
             var resetButton = Make<OrbitResetButton>(setup: b => b.Target = buttonGo);
-            var touchOrbit = Make<TouchCameraOrbit>(setup: o => o.OnHorizontalValueChanged = new TouchCameraOrbit.FloatEvent());
+            var touchOrbit = Make<TouchCameraOrbit>();
             touchOrbit.OnHorizontalValueChanged.AddListener(cameras.Orbit);
-            cameras.OnResetNeeded = new UnityEngine.Events.UnityEvent();
             cameras.OnResetNeeded.AddListener(resetHandler.OnResetNeeded);
-            resetHandler.ResetButtonPressed = new UnityEngine.Events.UnityEvent();
             resetHandler.ResetButtonPressed.AddListener(cameras.ResetOrbit);
 
             var view = new GameObject("Camera position").transform;
