@@ -10,7 +10,7 @@ public class ShowStateChangedEvent : UnityEvent<ShowState>
 /// Base for components that show a park state; subclasses pick how each state looks and report it
 /// through OnShowStateChanged.
 /// </summary>
-public abstract class BaseStateShow : MonoBehaviour
+public abstract class BaseStateShow : MonoBehaviour, IBaseStateShow
 {
     public ShowStateChangedEvent OnShowStateChanged;
     /// <summary>

@@ -48,6 +48,11 @@ public class ParkSpot : MissionObjective
     public override void Awake()
     {
         timer = GetComponent<ParkTimer>();
+        if (timer != null)
+        {
+            // Parking is done when the countdown of a well-parked car runs out.
+            timer.onComplete = SetToComplete;
+        }
         NotParked();
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
 namespace Game.Tests
@@ -8,7 +9,7 @@ namespace Game.Tests
     /// The objective terrain is 32 x 10 x 32 units over a 33-sample heightmap (one sample per unit),
     /// half high, with a ground collider at its surface (y 5). Buckets and blades stamp a 4 x 4 shape.
     /// </summary>
-    public class TerrainTests : EngineTest
+    public class TerrainTests : VehicleTest
     {
         private const float Frame = 0.02f;
 
@@ -53,10 +54,15 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>A bucket at the pivot of an arm whose x angle opens and closes it; the bucket is enabled as AntiBucketCheat does while the bucket moves.</summary>
-        private static ExcavatorTerrainModifier Bucket(ExcavatorTerrainModifier.BucketType type, float armAngle, Vector3 position, float maxSand = 0.3f)
+        /// <summary>
+        /// A bucket at the pivot of an arm whose x angle opens and closes it. On a vehicle,
+        /// AntiBucketCheat enables it; alone, it is enabled as AntiBucketCheat does while the bucket
+        /// moves.
+        /// </summary>
+        private static ExcavatorTerrainModifier Bucket(ExcavatorTerrainModifier.BucketType type, float armAngle, Vector3 position, float maxSand = 0.3f, Transform vehicle = null)
         {
             var arm = new GameObject("Arm");
+            arm.transform.SetParent(vehicle, false);
             arm.transform.position = position;
             arm.transform.localEulerAngles = new Vector3(armAngle, 0f, 0f);
             var go = new GameObject("Bucket");
@@ -70,7 +76,7 @@ namespace Game.Tests
             bucket.maxSand = maxSand;
             bucket.SandMesh = new GameObject("Sand").transform;
             bucket.SandMesh.SetParent(go.transform, false);
-            bucket.SetEnabledState(true);
+            bucket.SetEnabledState(vehicle == null);
             go.SetActive(true);
             return bucket;
         }
@@ -78,6 +84,99 @@ namespace Game.Tests
         private static void SetArm(ExcavatorTerrainModifier bucket, float angle)
         {
             bucket.transform.parent.localEulerAngles = new Vector3(angle, 0f, 0f);
+        }
+
+        [Fact]
+        public void ExcavatorDigsTheObjectiveTerrainAndLoadsTheTruckUntilTheObjectiveCompletes()
+        {
+            PlayerPrefs.SetInt("Arcade", 1);
+            Terrain terrain = ObjectiveTerrain();
+            LoaderObjective objective = Make<LoaderObjective>();
+            Slider progress = Make<DumpCementUIEvents>("Progress", u => u.gameObject.AddComponent<Slider>()).GetComponent<Slider>();
+            DumpTarget truck = Make<DumpTarget>("Truck", t =>
+            {
+                t.tag = "Bucket";
+                t.transform.position = new Vector3(16f, 6f, 28f);
+                var trigger = t.gameObject.AddComponent<BoxCollider>();
+                trigger.isTrigger = true;
+                trigger.size = new Vector3(3f, 2f, 3f);
+                t.TargetSandAmount = 0.4f;
+                t.SandMesh = new GameObject("Load").transform;
+                t.markerMesh = new GameObject("Marker").AddComponent<MeshRenderer>();
+                t.markerMesh.sharedMaterial = new Material();
+                var events = t.gameObject.AddComponent<DumpEvents>();
+                t.OnDumpingSand.AddListener(events.OnDumpingSand);
+                t.OnDumpTargetReached.AddListener(objective.Complete);
+            });
+            ExcavatorTerrainModifier bucket = null;
+            Vehicle<ExcavatorController>(VehicleType.Excavator, VehicleControlType.Opperatable, c =>
+            {
+                var animations = c.gameObject.AddComponent<VehicleAnimations>();
+                Set(animations, "_playDatas", new[] { new AnimatorPlayData() });
+                c.Bucket = new AnimationInputData { Speed = 10f, PositiveInput = VehicleInputs.ScoopUp, NegativeInput = VehicleInputs.ScoopDown };
+                bucket = Bucket(ExcavatorTerrainModifier.BucketType.Excavator, 330f, new Vector3(40f, 6f, 16f), 0.4f, c.transform);
+                c.gameObject.AddComponent<AntiBucketCheat>();
+            });
+            objective.SetObjectiveState(MissionObjectiveState.Active);
+
+            // Scooping closes the bucket (the animation turns its bone) over the dig site.
+            CrossPlatformInputManager.SetButtonDown(VehicleInputs.ScoopUp.ToString());
+            Engine.Frame(Frame);
+            SetArm(bucket, 10f);
+            bucket.transform.parent.position = new Vector3(16f, 6f, 16f);
+            Engine.Run(10 * Frame, Frame);
+            CrossPlatformInputManager.SetButtonUp(VehicleInputs.ScoopUp.ToString());
+            Assert.Equal(0.472f, HeightAt(terrain, 16, 16), 4);
+            Assert.Equal(1f, bucket.SandMesh.localScale.z, 4);
+
+            bucket.transform.parent.position = new Vector3(16f, 8f, 28f);
+            truck.SendMessage("OnTriggerEnter", bucket.GetComponent<Collider>());
+            CrossPlatformInputManager.SetButtonDown(VehicleInputs.ScoopDown.ToString());
+            Engine.Frame(Frame);
+            SetArm(bucket, 330f);
+            Engine.Run(3 * Frame, Frame);
+
+            Assert.Equal(1f, progress.value);
+            Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
+            Assert.False(bucket.SandMesh.gameObject.activeSelf);
+            Assert.Equal(0.472f, HeightAt(terrain, 16, 16), 4);
+            Assert.Equal(0.5f, HeightAt(terrain, 16, 28), 4);
+        }
+
+        [Fact]
+        public void BulldozerFlattensTheZoneUntilTheObjectiveCompletesAndTheBonusCountsTheMarkedHits()
+        {
+            Terrain terrain = ObjectiveTerrain();
+            BulldozerObjective objective = Make<BulldozerObjective>();
+            var marked = new GameObject("Destroyables").transform;
+            GameObject cone = new GameObject("Cone"), barrel = new GameObject("Barrel");
+            cone.transform.SetParent(marked, false);
+            barrel.transform.SetParent(marked, false);
+            BonusObjective bonus = Make<BonusObjective>("Bonus", b => b.gameObject.AddComponent<BulldozerBonus>().DestroyablesRoot = marked);
+            FlattenTarget zone = Zone(0.2f);
+            zone.OnDumpTargetReached.AddListener(objective.Complete);
+            var bulldozer = new GameObject("Bulldozer");
+            bulldozer.tag = "Player";
+            BulldozerTerrainModifier blade = Blade(new Vector3(16f, 6f, 16f));
+            blade.transform.SetParent(bulldozer.transform, true);
+            objective.SetObjectiveState(MissionObjectiveState.Active);
+            bonus.SetObjectiveState(MissionObjectiveState.Active);
+            Engine.Frame(Frame);
+
+            zone.SendMessage("OnTriggerEnter", blade.GetComponent<Collider>());
+            Engine.Run(3 * Frame, Frame);
+            Assert.Equal(MissionObjectiveState.Active, objective.ObjectiveState);
+            Engine.Frame(Frame);
+            Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
+            Assert.Equal(0.484f, HeightAt(terrain, 16, 16), 4);
+
+            Collider body = bulldozer.AddComponent<BoxCollider>();
+            cone.SendMessage("OnCollisionEnter", new Collision(body, Vector3.forward));
+            barrel.SendMessage("OnCollisionEnter", new Collision(body, Vector3.forward));
+            Engine.Frame(Frame);
+            Assert.Equal(0, bonus.GetComponent<BulldozerBonus>().Count);
+            Assert.Equal(MissionObjectiveState.Complete, bonus.ObjectiveState);
+            Assert.True(cone == null && barrel == null);
         }
 
         [Fact]
@@ -131,35 +230,47 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StampFollowsTheSlidersAndSkipsTheEdgeAndTheDisabledState()
+        public void StampTakesItsWeightsFromTheBrushAlphaFollowsTheSlidersAndSkipsEdgeAndDisabledState()
         {
             Terrain terrain = ObjectiveTerrain();
             var horizontal = new GameObject("H").AddComponent<Slider>();
             var vertical = new GameObject("V").AddComponent<Slider>();
             horizontal.maxValue = vertical.maxValue = 32f;
+            var brush = new Texture2D(2, 2);
+            brush.SetPixel(1, 0, Color.white);
+            brush.SetPixel(1, 1, Color.white);
             var go = new GameObject("Stamp");
             go.SetActive(false);
             var sliders = go.AddComponent<TestTerrainDeforamtion>();
             sliders.horizSlider = horizontal;
             sliders.vertSlider = vertical;
-            Shape(go);
+            var baked = go.AddComponent<BakedAlphaArray>();
+            baked.texRes = 4;
+            baked.arraySetup = go.AddComponent<TextureToAlphaArray>();
+            baked.arraySetup.tex = brush;
+            // The editor bakes the brush into the component.
+            baked.alphaShapeFlat = baked.arraySetup.ConvertTextureArray(baked.texRes);
             TerrainModifier stamp = go.AddComponent<TerrainModifier>();
             stamp.SetEnabledState(true);
             go.SetActive(true);
+            Assert.Equal(2, brush.width);
 
+            // Brush columns 0, 1/3, 2/3 and 1 weigh terrain rows 18 to 21 under the stamp at (8, 20).
             horizontal.value = 8f;
             vertical.value = 20f;
             Engine.Frame(Frame);
-            Assert.Equal(0.496f, HeightAt(terrain, 8, 20), 4);
+            Assert.Equal(0.5f, HeightAt(terrain, 8, 18), 4);
+            Assert.Equal(0.5f - 0.004f * 2f / 3f, HeightAt(terrain, 8, 20), 4);
+            Assert.Equal(0.496f, HeightAt(terrain, 8, 21), 4);
 
             horizontal.value = 1f;
             Engine.Frame(Frame);
             stamp.ToggleEnabledState();
             horizontal.value = 20f;
             Engine.Frame(Frame);
-            Assert.Equal(0.5f, HeightAt(terrain, 1, 20), 4);
-            Assert.Equal(0.5f, HeightAt(terrain, 20, 20), 4);
-            Assert.Equal(0.496f, HeightAt(terrain, 8, 20), 4);
+            Assert.Equal(0.5f, HeightAt(terrain, 1, 21), 4);
+            Assert.Equal(0.5f, HeightAt(terrain, 20, 21), 4);
+            Assert.Equal(0.496f, HeightAt(terrain, 8, 21), 4);
         }
 
         [Fact]
