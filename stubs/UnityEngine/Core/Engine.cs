@@ -68,6 +68,8 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Screen.Reset();
+            Application.QuitRequested = false;
+            Application.LastOpenedUrl = null;
             SceneManagement.SceneManager.Reset();
         }
 

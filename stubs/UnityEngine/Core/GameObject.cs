@@ -106,7 +106,6 @@ namespace UnityEngine
         {
             var component = (Component)Activator.CreateInstance(type, true);
             component._gameObject = this;
-            component.name = name;
             if (component is Transform replacement && _transform != null)
             {
                 // A RectTransform takes the place of the plain Transform, as in Unity.

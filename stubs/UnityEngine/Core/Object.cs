@@ -15,10 +15,26 @@ namespace UnityEngine
         internal bool _destroyed;
         internal bool _destroyPending;
 
+        /// <summary>A component's name is its GameObject's, as in Unity.</summary>
         public string name
         {
-            get { return _name; }
-            set { _name = value; }
+            get
+            {
+                var component = this as Component;
+                return component != null && component._gameObject != null ? component._gameObject.name : _name;
+            }
+            set
+            {
+                var component = this as Component;
+                if (component != null && component._gameObject != null)
+                {
+                    component._gameObject.name = value;
+                }
+                else
+                {
+                    _name = value;
+                }
+            }
         }
 
         public HideFlags hideFlags { get; set; }
