@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Plays the engine's part for the boot scene: creates its objects with the real Initialization and a Slider,
-/// runs frames and prints what the player would see, until the menu scene is active.
+/// runs frames at a fixed step and prints what the player would see, until build index 1 is the active scene.
 /// </summary>
 public static class Program
 {
@@ -15,18 +15,19 @@ public static class Program
         var boot = new GameObject("Initialization");
         boot.SetActive(false);
         var initialization = boot.AddComponent<Initialization>();
-        initialization.logoTime = 1f;
-        initialization.slider = new GameObject("Slider").AddComponent<Slider>();
+        initialization.logoTime = 3f;
+        Slider slider = new GameObject("Slider").AddComponent<Slider>();
+        initialization.slider = slider;
+        slider.onValueChanged.AddListener(value => Console.WriteLine("slider " + value.ToString("0.00")));
+        SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("scene " + scene.name + " loaded");
         boot.SetActive(true);
 
-        for (int frame = 1; frame <= 500; frame++)
+        for (int frame = 1; frame <= 1000; frame++)
         {
             Engine.Frame(0.1f);
-            string scene = SceneManager.GetActiveScene().name;
-            Console.WriteLine("frame " + frame + ": slider " + (initialization ? initialization.slider.value.ToString("0.00") : "-") + ", scene " + scene);
-            if (scene == "Menu")
+            if (SceneManager.GetActiveScene().buildIndex == 1)
             {
-                Console.WriteLine("Menu scene active.");
+                Console.WriteLine("Active scene: " + SceneManager.GetActiveScene().name);
                 return 0;
             }
         }

@@ -52,7 +52,7 @@ public class Initialization : MonoBehaviour {
     {
         loadCounter += Time.deltaTime;
         if (slider != null)
-            slider.value = (loadCounter / logoTime) * 0.6f;
+            slider.value = Mathf.Min(loadCounter / logoTime, 1f) * 0.6f;
 
         if(loadCounter > logoTime)
         {

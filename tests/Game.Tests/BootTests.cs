@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.SceneManagement;
@@ -13,18 +15,23 @@ namespace Game.Tests
         {
             var analytics = Make<GoogleAnalyticsV4>();
             Slider slider = Make<Slider>();
-            Make<Initialization>(setup: i => { i.logoTime = 1f; i.slider = slider; });
+            var shown = new List<float>();
+            slider.onValueChanged.AddListener(shown.Add);
+            Make<Initialization>(setup: i => { i.logoTime = 3f; i.slider = slider; });
 
-            Engine.Frame(0.5f);
+            Engine.Run(1.5f, 0.1f);
             Assert.Equal(0.3f, slider.value, 3);
             Assert.Contains("Screen Game Started Up", analytics.Calls);
-
-            Engine.Frame(0.6f);
-            Assert.Equal("Boot", SceneManager.GetActiveScene().name);
+            while (slider.value < 1f && Time.time < 10f)
+            {
+                Engine.Frame(0.1f);
+                Assert.NotEqual(1, SceneManager.GetActiveScene().buildIndex);
+            }
             Engine.Frame(0.1f);
-            Assert.Equal(0.72f, slider.value, 3);
-            Engine.Run(0.5f, 0.1f);
-            Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+
+            Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+            Assert.Equal(shown.OrderBy(v => v), shown);
+            Assert.Contains(0.6f, shown);
         }
 
         [Fact]
