@@ -1,21 +1,9 @@
-using UnityEngine;
 using WelbeVel.Common;
 
 /// <summary>
-/// Keeps whether ads are switched off. The no-ads purchase sets it, and it is kept in PlayerPrefs
-/// so it lasts beyond the session.
+/// Keeps whether ads are switched off; the no-ads purchase sets it.
 /// </summary>
 public class AdsHandler : Singleton<AdsHandler>
 {
-    private const string NoAdsKey = "NoAds";
-
-    public bool NoAds
-    {
-        get { return PlayerPrefs.GetInt(NoAdsKey, 0) == 1; }
-        set
-        {
-            PlayerPrefs.SetInt(NoAdsKey, value ? 1 : 0);
-            PlayerPrefs.Save();
-        }
-    }
+    public bool NoAds;
 }
