@@ -3,6 +3,7 @@ using UnityEngine;
 using WelbeVel;
 using WelbeVel.Events.Api;
 using WelbeVel.Events.Impl;
+using ForkLiftAnimations = LoaderAnimations;
 
 
 /// <summary>
@@ -13,14 +14,14 @@ public class TestEvents : EventController
 	public bool RaiseEvents = false;
 	public bool ListenEvents = false;
 	
-	private LoaderAnimations _forkLift = null;
+	private ForkLiftAnimations _forkLift = null;
 
 	public TestEvents() { }
 
 	private void Awake()
 	{
-		// Takes the first LoaderAnimations found; it is null if the scene has none.
-		_forkLift = FindObjectOfType<LoaderAnimations>();
+		// Takes the first ForkLiftAnimations found; it is null if the scene has none.
+		_forkLift = FindObjectOfType<ForkLiftAnimations>();
 	}
 
 	protected override void OnEnable()
@@ -83,13 +84,13 @@ public class TestEvents : EventController
 }
 
 /// <summary>
-/// Base for fork-lift commands; it carries the target LoaderAnimations.
+/// Base for fork-lift commands; it carries the target ForkLiftAnimations.
 /// </summary>
 public class ForkLiftControlEvent : BaseEvent
 {
-	public LoaderAnimations ForkLift;
+	public ForkLiftAnimations ForkLift;
 
-	public ForkLiftControlEvent(LoaderAnimations forkLift)
+	public ForkLiftControlEvent(ForkLiftAnimations forkLift)
 	{
 		ForkLift = forkLift;
 	}
@@ -100,7 +101,7 @@ public class ForkLiftControlEvent : BaseEvent
 /// </summary>
 public class ForkLiftControlUpEvent : ForkLiftControlEvent
 {
-	public ForkLiftControlUpEvent(LoaderAnimations forkLift) : base(forkLift)
+	public ForkLiftControlUpEvent(ForkLiftAnimations forkLift) : base(forkLift)
 	{
 		forkLift.GoUp();
 	}
@@ -108,7 +109,7 @@ public class ForkLiftControlUpEvent : ForkLiftControlEvent
 
 public class ForkLiftControlDownEvent : ForkLiftControlEvent
 {
-	public ForkLiftControlDownEvent(LoaderAnimations forkLift) : base(forkLift)
+	public ForkLiftControlDownEvent(ForkLiftAnimations forkLift) : base(forkLift)
 	{
 		forkLift.GoDown();
 	}
@@ -116,7 +117,7 @@ public class ForkLiftControlDownEvent : ForkLiftControlEvent
 
 public class ForkLiftControlResetEvent : ForkLiftControlEvent
 {
-	public ForkLiftControlResetEvent(LoaderAnimations forkLift) : base(forkLift)
+	public ForkLiftControlResetEvent(ForkLiftAnimations forkLift) : base(forkLift)
 	{
 		forkLift.ResetToZero();
 	}
