@@ -563,6 +563,10 @@ namespace UnityEngine
             if (value is Array array)
             {
                 var copy = (Array)array.Clone();
+                if (array.Rank > 1 || array.GetType().GetElementType().IsValueType)
+                {
+                    return copy;
+                }
                 for (int i = 0; i < copy.Length; i++)
                 {
                     copy.SetValue(CopyValue(copy.GetValue(i), map, depth), i);
