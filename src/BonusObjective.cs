@@ -40,6 +40,14 @@ public class BonusObjective : MissionObjective
 
         if (objectiveHandler != null)
             objectiveHandler.FinishHandler += OnFinish;
+
+        // The HUD's timer in the UI scene reaches the bonus through the bus.
+        starCounterEventHandler.AddListener<ElapsedTimerEvent>(OnElapsed);
+    }
+
+    void OnElapsed(ElapsedTimerEvent e)
+    {
+        OnTick((float)e.Time.TotalSeconds);
     }
 
     void OnFinish()

@@ -91,6 +91,11 @@ public class HudEvents : EventController
         this.RaiseEvent(new OnRestartEvent());
     }
 
+    public void QuestInformationComplete()
+    {
+        this.RaiseEvent(new OnMissionQuestInformationCompleteEvent());
+    }
+
     /// <summary>
     /// The payload travels with the event and is handed to OnShowMissionCompleteScreen.
     /// </summary>

@@ -51,6 +51,7 @@ public class MissionDataCollector : MonoBehaviour {
         if (md != null)
         {
             mc.Title = md.MissionName;
+            mc.VehicleIcon = md.VehicleIcon;
 
         }
 

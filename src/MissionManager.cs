@@ -129,10 +129,10 @@ public class MissionManager : MonoBehaviour {
             {
                 objective.SetObjectiveState(MissionObjectiveState.Active);
             }
-
-            if (ObjectiveSwitchSoundPlay != null)
-                ObjectiveSwitchSoundPlay.Invoke(); 
         }
+
+        if (ObjectiveSwitchSoundPlay != null)
+            ObjectiveSwitchSoundPlay.Invoke(); 
     }
 
     protected virtual void OnMissionComplete()

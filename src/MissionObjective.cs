@@ -5,7 +5,7 @@ using WelbeVel.Events.Impl;
 /// <summary>
 /// One step of a mission. It announces itself at Start so MissionManagerEvents can hand it to the
 /// MissionManager, which activates the objectives by objectiveOrder (global ones at mission start).
-/// Each state change goes out as an ObjectiveStateChangedEvent.
+/// Each state change of an ordered (not global) objective goes out as an ObjectiveStateChangedEvent.
 /// </summary>
 public abstract class MissionObjective : BoolGateBase
 {
@@ -64,7 +64,10 @@ public abstract class MissionObjective : BoolGateBase
                 break;
         }
 
-        Events.RaiseEvent(new ObjectiveStateChangedEvent(state));
+        if (!GlobalObjective)
+        {
+            Events.RaiseEvent(new ObjectiveStateChangedEvent(state));
+        }
     }
 
     /// <summary>

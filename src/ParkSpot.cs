@@ -129,6 +129,10 @@ public class ParkSpot : MissionObjective
 
     protected virtual void NotParked()
     {
+        if (timer != null)
+        {
+            timer.StopTimer();
+        }
         SetParkSpotColor(notParkedColor);
         ParkingText.SetActive(true);
     }

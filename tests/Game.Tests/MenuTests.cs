@@ -119,7 +119,9 @@ namespace Game.Tests
             main.MenuDisable.AddListener(() => log.Add("Main disabled"));
             main.MenuOpen.AddListener(() => log.Add("Main open"));
 
-            manager.OpenMenu("Pause", false, false);
+            HudEvents hud = Make<HudEvents>();
+            hud.OnPauseButtonPressed.AddListener(() => manager.OpenMenu("Pause"));
+            hud.PauseButtonPressed();
             Assert.Equal(0f, Time.timeScale);
             Assert.False(main.MenuRect.gameObject.activeSelf);
             Assert.Equal(MenuState.Disable, main.MenuState);

@@ -32,9 +32,10 @@ namespace Game.Tests
         public void ObjectivesBecomeActiveInOrderAndTheLastCompletesTheMission()
         {
             MissionManager manager = MakeManager();
-            int started = 0, completed = 0;
+            int started = 0, completed = 0, sounds = 0;
             Make<MissionStartController>().OnMissionStarted.AddListener(() => started++);
             manager.MissionComplete.AddListener(() => completed++);
+            manager.ObjectiveSwitchSoundPlay.AddListener(() => sounds++);
             LoaderObjective third = MakeObjective<LoaderObjective>(3);
             LoaderObjective first = MakeObjective<LoaderObjective>(1);
             LoaderObjective second = MakeObjective<LoaderObjective>(2);
@@ -42,7 +43,7 @@ namespace Game.Tests
 
             Engine.Run(0.2f, 0.1f);
             Assert.Equal(MissionObjectiveState.Inactive, first.ObjectiveState);
-            manager.GetComponent<MissionManagerEvents>().RaiseEvent(new OnMissionQuestInformationCompleteEvent());
+            Make<HudEvents>("Quest popup").QuestInformationComplete();
             Engine.Frame(0.1f);
             Assert.Equal(1, started);
             Assert.Equal(MissionObjectiveState.Active, first.ObjectiveState);
@@ -52,11 +53,31 @@ namespace Game.Tests
             first.Complete();
             Assert.Equal(MissionObjectiveState.Active, second.ObjectiveState);
             Assert.Equal(MissionObjectiveState.Inactive, third.ObjectiveState);
+            Assert.Equal(1, sounds);
             second.Complete();
             Assert.Equal(MissionObjectiveState.Active, third.ObjectiveState);
             Assert.Equal(0, completed);
             third.Complete();
             Assert.Equal(MissionObjectiveState.Complete, third.ObjectiveState);
+            Assert.Equal(1, completed);
+        }
+
+        [Fact]
+        public void AGlobalObjectiveCompletingNeitherAdvancesNorCompletesTheMission()
+        {
+            MissionManager manager = MakeManager();
+            int completed = 0;
+            manager.MissionComplete.AddListener(() => completed++);
+            BulldozerObjective flatten = MakeObjective<BulldozerObjective>(1);
+            BulldozerObjective bonus = MakeObjective<BulldozerObjective>(0, true);
+            Engine.Run(0.2f, 0.1f);
+            manager.QuestInfoComplete();
+            Engine.Frame(0.1f);
+
+            bonus.Complete();
+            Assert.Equal(0, completed);
+            Assert.Equal(MissionObjectiveState.Active, flatten.ObjectiveState);
+            flatten.Complete();
             Assert.Equal(1, completed);
         }
 
@@ -124,7 +145,7 @@ namespace Game.Tests
             Assert.Equal(new[] { false, true, true }, States(stars));
             Engine.Run(1f, 0.25f);
             Assert.Equal(new[] { false, false, true }, States(stars));
-            bonus.OnTick(61f);
+            stars.GetComponent<BinderEvents>().RaiseEvent(new ElapsedTimerEvent(TimeSpan.FromSeconds(61)));
             Assert.Equal(new[] { false, false, false }, States(stars));
             Assert.False(noCollision.Validate());
         }
@@ -172,12 +193,13 @@ namespace Game.Tests
             });
             StarCounter counter = Make<StarCounter>(setup: c => c.Stars = new[] { HudStar(), HudStar(), HudStar() });
             bonus.GetComponent<StarCounterEvents>().OnDeactivateStar.AddListener(counter.Deactivate);
+            UITimer timer = Make<UITimer>("HUD timer");
             Engine.Frame(0.1f);
+            timer.StartTimer();
 
-            bonus.OnTick(59.9f);
+            Engine.Run(59.5f, 0.5f);
             Assert.True(bonus.Validate());
-            bonus.OnTick(90f);
-            bonus.OnTick(95f);
+            Engine.Run(40.5f, 0.5f);
             Assert.Equal(new[] { true, false, false }, States(stars));
             Assert.False(bonus.Validate());
             Engine.Run(2.1f, 0.1f);
@@ -204,6 +226,7 @@ namespace Game.Tests
 
             Assert.True(screen.gameObject.activeSelf);
             Assert.Equal("Mission 1", screen.TitleLabel.text);
+            Assert.Same(MissionInfoHandler.CurrentMissionData.VehicleIcon, screen.VehicleIcon.sprite);
             Assert.Equal("Dig the marked area", screen.Objective1Description.text);
             Assert.Equal("Finish without crashing", screen.Objective3Description.text);
             Assert.Equal(new[] { true, false, true }, new[] { screen.Objective1Star.enabled, screen.Objective2Star.enabled, screen.Objective3Star.enabled });
@@ -229,6 +252,7 @@ namespace Game.Tests
             MissionCompleteScreen screen = Make<MissionCompleteScreen>("MissionCompleteScreen", s =>
             {
                 s.TitleLabel = new GameObject("Title").AddComponent<Text>();
+                s.VehicleIcon = new GameObject("Vehicle").AddComponent<Image>();
                 s.Objective1Description = new GameObject("Objective 1").AddComponent<Text>();
                 s.Objective2Description = new GameObject("Objective 2").AddComponent<Text>();
                 s.Objective3Description = new GameObject("Objective 3").AddComponent<Text>();

@@ -410,6 +410,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACarLeavingTheSpotStopsTheCountdown()
+        {
+            ParkSpot spot = ParkSpot();
+            BoxCollider car = Body("Car");
+            spot.SetObjectiveState(MissionObjectiveState.Active);
+            Cover(spot, car);
+            spot.SendMessage("OnTriggerStay", car);
+            Engine.Run(1f, 0.1f);
+
+            spot.SendMessage("OnTriggerExit", car);
+            Engine.Run(3f, 0.1f);
+            Assert.Equal(MissionObjectiveState.Active, spot.ObjectiveState);
+        }
+
+        [Fact]
         public void StateShowPaintsTheSpotAndHidesThePromptOnceAVehicleIsInside()
         {
             var shown = new List<ShowState>();

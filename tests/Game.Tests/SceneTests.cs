@@ -68,6 +68,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NextLoadsTheNextMission()
+        {
+            ChooseMission("Mission 1");
+            HudEvents hud = Make<HudEvents>();
+            hud.OnNextButtonPressed.AddListener(Make<SceneController>().LoadNextMission);
+            hud.NextButtonPressed();
+            Engine.Run(0.1f, 0.02f);
+            Assert.Equal(new[] { "UISetup", "Mission 2", "FakeLoading" }, LoadedScenes());
+            Assert.Equal("Mission 2", MissionInfoHandler.CurrentMissionData.MissionName);
+        }
+
+        [Fact]
         public void J3_FakeLoadingFillsTheBarThenUnloadsItsSceneAndHidesTheScreen()
         {
             var content = new GameObject("Content");

@@ -23,6 +23,12 @@ namespace WelbeVel.Scenes
             Load(info);
         }
 
+        public void LoadNextMission()
+        {
+            MissionInfoHandler.SetCurrentMissionToNextMission();
+            LoadCurrentMission();
+        }
+
         public void LoadMenu()
         {
             var info = _settings.GetSceneLoadInfoByName("Menu");

@@ -78,6 +78,14 @@ namespace WelbeVel.UI
             OpenMenu(index, closeCurrent, keepCurrent);
         }
 
+        /// <summary>
+        /// For an inspector event, which passes one argument: CurrentWindowType decides.
+        /// </summary>
+        public void OpenMenu(string name)
+        {
+            OpenMenu(name, false, false);
+        }
+
         public void OpenMenu(int index, bool closeCurrent, bool keepCurrent)
         {
             // Opening the current menu again changes nothing.
