@@ -51,6 +51,7 @@ public class Barrier : MonoBehaviour {
         _currentStars = currentStars; 
         _isUnlocked = isUnlocked; 
         _isEndBarrier = isEndBarrier; 
+        _isCanBeUnlocked = false; 
  
         if (!_isEndBarrier) { 
             if (_isUnlocked) { 
@@ -83,6 +84,7 @@ public class Barrier : MonoBehaviour {
     public void Unlock() { 
         if (_isCanBeUnlocked) { 
             _isUnlocked = true; 
+            _isCanBeUnlocked = false; 
  
             DisableObjects(LockImageValue | StarImageValue | StarLabelValue); 
  

@@ -241,6 +241,23 @@ namespace Game.Tests
             Assert.Null(Shown);
         }
 
+        [Fact]
+        public void J9_AnUnlockedBarrierOffersNoSecondPayment()
+        {
+            Saved(() => SaveSystem.AddStars(8));
+            MissionSelectionList list = MissionMenu();
+            Click(_box.ConfirmButton[0]);
+
+            list.BarrierButtons[0].OnClick();
+            Assert.Equal(MissionSelectionList.BarrierNotEnoughStarsMessage, Shown);
+            Click(_box.ConfirmButton[0]);
+            list.gameObject.SetActive(false);
+            list.gameObject.SetActive(true);
+
+            Assert.Null(Shown);
+            Assert.Equal(2, SaveSystem.GetTotalStars());
+        }
+
         #endregion
 
         #region Mission selection and ads
