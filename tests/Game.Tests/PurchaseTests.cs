@@ -15,11 +15,6 @@ namespace Game.Tests
     {
         private const string NoAdsId = "no_ads";
 
-        /// <summary>IAPButton leaves its reactions to subclasses; a scene's button is one with none of its own.</summary>
-        private class BuyButton : IAPButton
-        {
-        }
-
         private static void Click(IAPButton button)
         {
             button.OnPointerClick(new PointerEventData());
@@ -28,7 +23,7 @@ namespace Game.Tests
         [Fact]
         public void J15_AnUnpaidPurchaseMarksNothingAndAPaidNoAdsPurchaseTurnsAdsOff()
         {
-            BuyButton button = Make<BuyButton>(setup: b => b.ProductId = NoAdsId);
+            NoAds button = Make<NoAds>(setup: b => b.ProductId = NoAdsId);
             var answers = new List<string>();
             IAPManager.Instance.OnPurchase.AddListener(p => answers.Add("bought " + p.ProductId));
             IAPManager.Instance.OnFailPurchase.AddListener((e, p) => answers.Add(e + " " + p.ProductId));
@@ -54,7 +49,7 @@ namespace Game.Tests
         [Fact]
         public void APurchaseBeforeTheStoreAnswersFailsAtOnce()
         {
-            BuyButton button = Make<BuyButton>(setup: b => b.ProductId = NoAdsId);
+            NoAds button = Make<NoAds>(setup: b => b.ProductId = NoAdsId);
             string error = null;
             IAPManager.Instance.OnFailPurchase.AddListener((e, p) => error = e);
             UnityPurchasing.ApproveNextPurchase(NoAdsId);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace WelbeVel.IAP
 {
-    [IAPProductMenu(typeof(IAPButtonNoAds))]
+    [IAPProductMenu(typeof(NoAds))]
     public class IAPButtonNoAds : DefaultProduct
     {
         public IAPButtonNoAds()
