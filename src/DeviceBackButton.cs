@@ -52,9 +52,9 @@ public class DeviceBackButton : MonoBehaviour
         }
         if(!enable)
         {
-            // Any other menu disables at once. A DelayedEnable that is still pending can turn it
-            // back on.
+            // Any other menu disables at once and drops a DelayedEnable that is still pending.
             _isEnabled = false;
+            this.CancelInvoke("DelayedEnable");
         }
     }
 

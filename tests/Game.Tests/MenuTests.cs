@@ -216,6 +216,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BackStaysOffWhenAnotherMenuOpensWithinTheDelay()
+        {
+            int backs = 0;
+            MenuManager manager = Make<MenuManager>("Menus", m =>
+            {
+                m.Menus.Add(Menu("Main", Rect("Main", true)));
+                m.Menus.Add(Menu("Garage", Rect("Garage", false)));
+                m.Menus.Add(Menu("Shop", Rect("Shop", false)));
+                DeviceBackButton back = m.gameObject.AddComponent<DeviceBackButton>();
+                SetField(back, "_enableAtID", "main");
+                back.OnBackButtonPressed.AddListener(() => backs++);
+            });
+
+            manager.OpenMenu("Garage", false, false);
+            manager.CloseMenu("Garage");
+            manager.OpenMenu("Shop", false, false);
+            Engine.Run(0.3f);
+            Press(KeyCode.Escape);
+
+            Assert.Equal(0, backs);
+        }
+
+        [Fact]
         public void RateMeAsksOnceTheStartMissionIsReachedAndRatingOpensTheStore()
         {
             MenuManager manager = Menus(Menu("Main", Rect("Main", true)), MessageBox(MessageType.Rate));
