@@ -178,6 +178,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SliderDragEventsAreMadeAndReachTheirListeners()
+        {
+            var log = new List<string>();
+            UISlider slider = Make<UISlider>(setup: s =>
+            {
+                s.gameObject.AddComponent<RectTransform>();
+                s.onBeginDrag.AddListener(e => log.Add("begin"));
+                s.onDrag.AddListener(e => log.Add("drag"));
+                s.onEndDrag.AddListener(e => log.Add("end"));
+            });
+
+            slider.OnBeginDrag(new PointerEventData());
+            slider.OnDrag(new PointerEventData());
+            slider.OnEndDrag(new PointerEventData());
+
+            Assert.Equal(new[] { "begin", "drag", "end" }, log);
+        }
+
+        [Fact]
         public void RowsStackUnderEachOtherWithCyclingColours()
         {
             RowItem template = Make<RowItem>("Row", r =>

@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace WelbeVel.UI
 {
+    [System.Serializable]
     public class ClickEvent : UnityEvent<PointerEventData> { }
 
     /// <summary>
