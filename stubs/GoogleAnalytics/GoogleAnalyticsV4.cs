@@ -1,4 +1,5 @@
-// Stand-in for the Google Analytics v4 plug-in's component: it records the calls it is given instead of sending them.
+// Stand-in for the Google Analytics v4 plug-in's component: it records the calls it is given instead of sending them,
+// and like the plug-in it keeps its tracker across scene loads.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,6 +13,7 @@ public class GoogleAnalyticsV4 : MonoBehaviour
     private void Awake()
     {
         instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     public static GoogleAnalyticsV4 getInstance()

@@ -57,6 +57,16 @@ namespace Game.Tests
             Assert.Contains("CustomEvent Level Level=Start", Analytics.Calls);
         }
 
+        [Fact]
+        public void TrackerKeepsRecordingEventsInTheMenuScene()
+        {
+            var analytics = Make<GoogleAnalyticsV4>();
+            SceneManager.LoadScene(Initialization.DEFAULT_SCENE_INDEX);
+            Engine.Frame(0.1f);
+            AnalyticsManager.Instance.CreateEvent("Menu", "Opened");
+            Assert.Contains("Event Menu/Opened//0", analytics.Calls);
+        }
+
         public class StateOwner
         {
             public readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
