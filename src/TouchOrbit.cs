@@ -38,6 +38,8 @@ public class TouchOrbit : MonoBehaviour {
 		// Both axis names must be registered with CrossPlatformInputManager.
 		curX = CrossPlatformInputManager.GetAxis("CameraOrbitX");
 		curY = CrossPlatformInputManager.GetAxis("CameraOrbitY");
+		if (CrossPlatformInputManager.GetButtonDown("CameraTouchBegin"))
+			TouchDown();
 
 		// Input is collected only between TouchDown and TouchUp. Each frame adds the change since
 		// the last frame, so rotation carries on after release until it decays.
@@ -55,7 +57,8 @@ public class TouchOrbit : MonoBehaviour {
 	public void TouchDown ()
 	{
 		touchDown = true;
-		// Syncing the last values makes the first frame after a press add nothing.
+		// Syncing the last values makes the first frame after a press add nothing. A drag's start is
+		// set after the press, so Update calls this again once UITouchCameraOrbit reports it.
 		lastX = curX;
 		lastY = curY;
 		Debug.Log("Touch Down");

@@ -53,6 +53,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TouchOrbitDragTurnsTheCameraByItsOwnMovementOnly()
+        {
+            var target = new GameObject("Vehicle").transform;
+            TouchOrbit orbit = Make<TouchOrbit>(setup: o => { o.target = target; o.rotationSpeedY = 100f; o.rotationDecayY = 1f; });
+            orbit.transform.position = new Vector3(0f, 0f, -10f);
+            var pad = Make<UITouchCameraOrbit>();
+            Engine.Run(1f);
+            Drag(orbit, pad, 1000f, 1100f);
+            float before = orbit.transform.eulerAngles.y;
+
+            Drag(orbit, pad, 320f, 448f);
+            Assert.Equal(100f * (0.35f * 0.35f - 0.25f * 0.25f) * 0.02f, Mathf.DeltaAngle(before, orbit.transform.eulerAngles.y), 3);
+        }
+
+        /// <summary>A drag as the scene passes it on: pointer down to TouchDown, then the pad's drag calls, a frame apart.</summary>
+        private static void Drag(TouchOrbit orbit, UITouchCameraOrbit pad, float fromX, float toX)
+        {
+            orbit.TouchDown();
+            pad.OnBeginDrag(new PointerEventData { position = new Vector2(fromX, 360f) });
+            Engine.Frame(0.02f);
+            pad.OnDrag(new PointerEventData { position = new Vector2(toX, 360f) });
+            Engine.Run(0.1f);
+            pad.OnEndDrag(new PointerEventData { position = new Vector2(toX, 360f) });
+            orbit.TouchUp();
+        }
+
+        [Fact]
         public void OrbitCameraTakesOnlyItsOwnVehicleWhenItBecomesControllable()
         {
             var orbit = MainCamera().AddComponent<MouseOrbitImproved>();
