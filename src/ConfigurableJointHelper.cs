@@ -13,6 +13,7 @@ public class ConfigurableJointHelper : JointHelperBase {
 	/// </summary>
 	public override void Connect(GameObject connectedObject, Rigidbody rigidBody) {
 		_connectedObject = connectedObject;
+		Connected();
 	}
 
 	/// <summary>
@@ -70,11 +71,12 @@ public class ConfigurableJointHelper : JointHelperBase {
 	}
 
 	public override void Instantiation() {
-		
+		Instantiated();
 	}
 
 	public override void Instantiation(string data) {
 		_data = data;
+		Instantiated();
 	}
 
 	/// <summary>
@@ -82,16 +84,20 @@ public class ConfigurableJointHelper : JointHelperBase {
 	/// </summary>
 	public override void Instantiation(object data) {
 		_jointData = data;
+		Instantiated();
 	}
 
 	/// <summary>
 	/// The argument is ignored; data always comes from the fixed path "Assets/Test.txt".
 	/// </summary>
 	public override object Load(string data) {
-		return DataHandler.Read<ConfigurableJointData>("Assets/Test.txt");
+		ConfigurableJointData configData = DataHandler.Read<ConfigurableJointData>("Assets/Test.txt");
+		Loaded();
+		return configData;
 	}
 
 	public override void Release() {
+		Released();
 	}
 
 	/// <summary>
@@ -99,6 +105,7 @@ public class ConfigurableJointHelper : JointHelperBase {
 	/// </summary>
 	public override void Save(object data) {
 		DataHandler.Write<ConfigurableJointData>(data as ConfigurableJointData, "Assets/Test.txt");
+		Saved();
 	}
 }
 

@@ -121,6 +121,39 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ConfigurableJointHelperRaisesTheEventOfEachStep()
+        {
+            string previous = Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Assets"));
+            Directory.SetCurrentDirectory(Application.persistentDataPath);
+            try
+            {
+                var steps = new List<string>();
+                ConfigurableJointHelper helper = null;
+                JointHelperConfiguration configuration = Make<JointHelperConfiguration>("Boom", c =>
+                {
+                    helper = c.gameObject.AddComponent<ConfigurableJointHelper>();
+                    helper.OnSaved.AddListener(() => steps.Add("Saved"));
+                    helper.OnLoaded.AddListener(() => steps.Add("Loaded"));
+                    helper.OnConnected.AddListener(() => steps.Add("Connected"));
+                    helper.OnInstantiated.AddListener(() => steps.Add("Instantiated"));
+                    helper.OnReleased.AddListener(() => steps.Add("Released"));
+                    c.gameObject.AddComponent<ConfigurableJoint>();
+                    c.Configuration = new TextAsset("Assets/Test.txt");
+                });
+                configuration.SaveConfigurationData();
+                configuration.LoadConfigurationData();
+                helper.Release();
+
+                Assert.Equal("Saved Loaded Connected Instantiated Released", string.Join(" ", steps));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(previous);
+            }
+        }
+
+        [Fact]
         public void SavingWithoutAJointThrows()
         {
             JointHelperConfiguration configuration = Make<JointHelperConfiguration>("Empty", c => c.gameObject.AddComponent<ConfigurableJointHelper>());
