@@ -165,25 +165,12 @@ namespace Game.Tests
 
         #region J38 image registries
 
-        private class Atlas : IAtlasInfo
-        {
-            public string AtlasName { get; set; }
-            public List<ISpriteInfo> SpriteInfos { get; set; }
-        }
-
-        private class SpriteEntry : ISpriteInfo
-        {
-            public string SpriteName { get; set; }
-            public UnityEngine.Object Source { get; set; }
-            public Sprite TargetSprite { get; set; }
-        }
-
         [Fact]
         public void AtlasRegistryAddsGetsDeletesAndFallsBackToTheFactoryDefault()
         {
             var repository = new AtlasInfoRepository(new AtlasInfoContext(new AtlasInfoFactory()));
-            var vehicles = new Atlas { AtlasName = "Vehicles", SpriteInfos = new List<ISpriteInfo>() };
-            var menus = new Atlas { AtlasName = "Menus" };
+            var vehicles = new AtlasInfo { AtlasName = "Vehicles", SpriteInfos = new List<ISpriteInfo>() };
+            var menus = new AtlasInfo { AtlasName = "Menus" };
 
             repository.Add(vehicles);
             repository.Add(menus);
@@ -191,7 +178,8 @@ namespace Game.Tests
             Assert.Equal(new IAtlasInfo[] { vehicles, menus }, repository.GetAll());
 
             repository.Delete(vehicles);
-            Assert.Null(repository.Get("Vehicles"));
+            Assert.Equal(string.Empty, repository.Get("Vehicles").AtlasName);
+            Assert.Empty(repository.Get("Vehicles").SpriteInfos);
             repository.DeleteAll();
             Assert.Empty(repository.GetAll());
         }
@@ -200,14 +188,14 @@ namespace Game.Tests
         public void SpriteRegistryAddsGetsDeletesAndFallsBackToTheFactoryDefault()
         {
             var repository = new SpriteInfoRepository(new SpriteInfoContext(new SpriteInfoFactory()));
-            var dumper = new SpriteEntry { SpriteName = "Dumper" };
+            var dumper = new SpriteInfo { SpriteName = "Dumper" };
 
             repository.Add(dumper);
             Assert.Same(dumper, repository.Get("Dumper"));
             Assert.Equal(new ISpriteInfo[] { dumper }, repository.GetAll());
 
             repository.Delete(dumper);
-            Assert.Null(repository.Get("Dumper"));
+            Assert.Equal(string.Empty, repository.Get("Dumper").SpriteName);
         }
 
         [Fact]
@@ -218,7 +206,7 @@ namespace Game.Tests
             Assert.Throws<ArgumentNullException>(() => atlases.Get(string.Empty));
             Assert.Throws<ArgumentNullException>(() => atlases.Add(null));
             Assert.Throws<NullReferenceException>(() => new SpriteInfoRepository(null));
-            Assert.Throws<NullReferenceException>(() => new AtlasInfoContext(new AtlasInfoFactory()).Add(new SpriteEntry()));
+            Assert.Throws<NullReferenceException>(() => new AtlasInfoContext(new AtlasInfoFactory()).Add(new SpriteInfo()));
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace WelbeVel.Data.Images
 {
     public class AtlasInfoFactory : IAtlasInfoFactory
@@ -8,7 +10,7 @@ namespace WelbeVel.Data.Images
 
         public IAtlasInfo GetAtlasInfo()
         {
-            IAtlasInfo info = null;
+            IAtlasInfo info = new AtlasInfo { AtlasName = string.Empty, SpriteInfos = new List<ISpriteInfo>() };
 
             return info;
         }

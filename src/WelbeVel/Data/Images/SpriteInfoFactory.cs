@@ -9,7 +9,7 @@ namespace WelbeVel.Data.Images
 
         public ISpriteInfo GetSpriteInfo()
         {
-            ISpriteInfo info = null;
+            ISpriteInfo info = new SpriteInfo { SpriteName = string.Empty };
 
             return info;
         }
