@@ -87,9 +87,10 @@ namespace Game.Tests
             Directory.SetCurrentDirectory(Application.persistentDataPath);
             try
             {
+                var steps = new List<string>();
                 JointHelperConfiguration source = Make<JointHelperConfiguration>("Boom", c =>
                 {
-                    c.gameObject.AddComponent<ConfigurableJointHelper>();
+                    c.gameObject.AddComponent<ConfigurableJointHelper>().OnSaved.AddListener(() => steps.Add("Saved"));
                     ConfigurableJoint joint = c.gameObject.AddComponent<ConfigurableJoint>();
                     joint.anchor = new Vector3(1, 2, 3);
                     joint.xMotion = ConfigurableJointMotion.Locked;
@@ -98,12 +99,19 @@ namespace Game.Tests
                     joint.breakForce = 500;
                 });
                 source.SaveConfigurationData();
+                ConfigurableJointHelper helper = null;
                 JointHelperConfiguration copy = Make<JointHelperConfiguration>("Copy", c =>
                 {
-                    c.gameObject.AddComponent<ConfigurableJointHelper>();
+                    helper = c.gameObject.AddComponent<ConfigurableJointHelper>();
+                    helper.OnLoaded.AddListener(() => steps.Add("Loaded"));
+                    helper.OnConnected.AddListener(() => steps.Add("Connected"));
+                    helper.OnInstantiated.AddListener(() => steps.Add("Instantiated"));
+                    helper.OnReleased.AddListener(() => steps.Add("Released"));
                     c.Configuration = new TextAsset("Assets/Test.txt");
                 });
                 copy.LoadConfigurationData();
+                helper.Release();
+                Assert.Equal("Saved Loaded Connected Instantiated Released", string.Join(" ", steps));
 
                 ConfigurableJoint loaded = copy.GetComponent<ConfigurableJoint>();
                 Assert.Equal(new Vector3(1, 2, 3), loaded.anchor);
@@ -113,39 +121,6 @@ namespace Game.Tests
                 Assert.Equal(10, loaded.slerpDrive.maximumForce);
                 Assert.Equal(-30, loaded.lowAngularXLimit.limit);
                 Assert.Equal(500, loaded.breakForce);
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(previous);
-            }
-        }
-
-        [Fact]
-        public void ConfigurableJointHelperRaisesTheEventOfEachStep()
-        {
-            string previous = Directory.GetCurrentDirectory();
-            Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Assets"));
-            Directory.SetCurrentDirectory(Application.persistentDataPath);
-            try
-            {
-                var steps = new List<string>();
-                ConfigurableJointHelper helper = null;
-                JointHelperConfiguration configuration = Make<JointHelperConfiguration>("Boom", c =>
-                {
-                    helper = c.gameObject.AddComponent<ConfigurableJointHelper>();
-                    helper.OnSaved.AddListener(() => steps.Add("Saved"));
-                    helper.OnLoaded.AddListener(() => steps.Add("Loaded"));
-                    helper.OnConnected.AddListener(() => steps.Add("Connected"));
-                    helper.OnInstantiated.AddListener(() => steps.Add("Instantiated"));
-                    helper.OnReleased.AddListener(() => steps.Add("Released"));
-                    c.gameObject.AddComponent<ConfigurableJoint>();
-                    c.Configuration = new TextAsset("Assets/Test.txt");
-                });
-                configuration.SaveConfigurationData();
-                configuration.LoadConfigurationData();
-                helper.Release();
-
-                Assert.Equal("Saved Loaded Connected Instantiated Released", string.Join(" ", steps));
             }
             finally
             {

@@ -215,29 +215,14 @@ namespace Game.Tests
             Engine.Run(0.2f);
             Press(KeyCode.Escape);
             Assert.Equal(1, backs);
-        }
 
-        [Fact]
-        public void BackStaysOffWhenAnotherMenuOpensWithinTheDelay()
-        {
-            int backs = 0;
-            MenuManager manager = Make<MenuManager>("Menus", m =>
-            {
-                m.Menus.Add(Menu("Main", Rect("Main", true)));
-                m.Menus.Add(Menu("Garage", Rect("Garage", false)));
-                m.Menus.Add(Menu("Shop", Rect("Shop", false)));
-                DeviceBackButton back = m.gameObject.AddComponent<DeviceBackButton>();
-                SetField(back, "_enableAtID", "main");
-                back.OnBackButtonPressed.AddListener(() => backs++);
-            });
-
-            manager.OpenMenu("Garage", false, false);
-            manager.CloseMenu("Garage");
-            manager.OpenMenu("Shop", false, false);
+            // Another menu opened within the delay drops the pending enable.
+            manager.OpenMenu("Settings", false, false);
+            manager.CloseMenu("Settings");
+            manager.OpenMenu("Settings", false, false);
             Engine.Run(0.3f);
             Press(KeyCode.Escape);
-
-            Assert.Equal(0, backs);
+            Assert.Equal(1, backs);
         }
 
         [Fact]

@@ -159,40 +159,27 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SliderReportsOnlyTheSnappedValueWhenTheDragEnds()
+        public void SliderRaisesItsDragEventsAndReportsOnlyTheSnappedValueWhenTheDragEnds()
         {
             var values = new List<float>();
+            var log = new List<string>();
             UISlider slider = Make<UISlider>(setup: s =>
             {
                 s.gameObject.AddComponent<RectTransform>();
                 s.maxValue = 5f;
                 s.onValueChanged.AddListener(values.Add);
-            });
-
-            slider.OnDrag(new PointerEventData { position = new Vector2(2f, 0f) });
-            Assert.Equal(2.6f, slider.value, 3);
-            slider.OnEndDrag(new PointerEventData());
-
-            Assert.Equal(3f, slider.value);
-            Assert.Equal(new[] { 3f }, values);
-        }
-
-        [Fact]
-        public void SliderDragEventsAreMadeAndReachTheirListeners()
-        {
-            var log = new List<string>();
-            UISlider slider = Make<UISlider>(setup: s =>
-            {
-                s.gameObject.AddComponent<RectTransform>();
                 s.onBeginDrag.AddListener(e => log.Add("begin"));
                 s.onDrag.AddListener(e => log.Add("drag"));
                 s.onEndDrag.AddListener(e => log.Add("end"));
             });
 
             slider.OnBeginDrag(new PointerEventData());
-            slider.OnDrag(new PointerEventData());
+            slider.OnDrag(new PointerEventData { position = new Vector2(2f, 0f) });
+            Assert.Equal(2.6f, slider.value, 3);
             slider.OnEndDrag(new PointerEventData());
 
+            Assert.Equal(3f, slider.value);
+            Assert.Equal(new[] { 3f }, values);
             Assert.Equal(new[] { "begin", "drag", "end" }, log);
         }
 
