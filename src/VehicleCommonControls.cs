@@ -194,8 +194,8 @@ public class VehicleCommonControls : VehicleControllerBase
         // With both held, TurnRight makes the later SetSteering call.
         if (inputLeft) { TurnLeft(); }
         if (inputRight) { TurnRight(); }
-        if (inputThrottle) { Throttle(); }
-        if (inputBrake) { Brake(); }
+        if (inputThrottle) { Throttle(); } else if (carController != null) { carController.SetThrottle(0); }
+        if (inputBrake) { Brake(); } else if (carController != null) { carController.SetBrake(0); }
 
         // Set from the held buttons even when Drivable is not allowed, so the state event can
         // still report driving.
