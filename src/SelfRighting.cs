@@ -74,9 +74,6 @@ public class SelfRighting : MonoBehaviour
             else if (currentAngle.x < 360 - minAngle && currentAngle.x > 180)
             {
                 Vector3 worldPos = transform.TransformPoint(offset * Vector3.up);
-
-                body.AddForceAtPosition(force * Vector3.up, worldPos);
-
                 float zForce = force * ((360 - currentAngle.x - minAngle) / (maxForceAngle - minAngle));
                 body.AddForceAtPosition(zForce * Vector3.up, worldPos);
             }
