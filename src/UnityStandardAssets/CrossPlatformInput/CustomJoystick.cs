@@ -21,7 +21,7 @@ namespace UnityStandardAssets.CrossPlatformInput
         /// Fraction of screen height; Start multiplies it by Screen.height. For example, 0.1 on a
         /// 1080-pixel screen gives a 108-pixel travel radius.
         /// </summary>
-        public float MovementRange = 100;
+        public float MovementRange = 0.1f;
         public AxisOption axesToUse = AxisOption.Both;
         public VehicleInputs horizontalAxisName;
         public VehicleInputs verticalAxisName;
