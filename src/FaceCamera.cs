@@ -7,7 +7,7 @@ public class FaceCamera : MonoBehaviour{
 	{
 		myTransform = transform;
 		// Cached once in Awake, so a main camera created later is never picked up.
-		cam = Camera.main.transform;
+		if (Camera.main != null) cam = Camera.main.transform;
 	}
 	private void Update()
 	{

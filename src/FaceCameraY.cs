@@ -6,7 +6,7 @@ public class FaceCameraY : MonoBehaviour{
 	private void Awake()
 	{
 		myTransform = transform;
-		cam = Camera.main.transform;
+		if (Camera.main != null) cam = Camera.main.transform;
 	}
 	private void Update()
 	{
