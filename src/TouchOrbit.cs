@@ -28,7 +28,7 @@ public class TouchOrbit : MonoBehaviour {
 	// Use this for initialization
 	void OnEnable ()
 	{
-		if (!target)
+		if (!target && Camera.main != null)
 			target = Camera.main.transform;
 	}
 	
@@ -132,11 +132,11 @@ public class TouchOrbit : MonoBehaviour {
 			}
 			print (transform.eulerAngles);
 
-			// Time.time grows with play time and Lerp clamps t at 1. Once rotationDecay*Time.time
-			// reaches 1, the factors drop to zero in a single frame.
-			rotateFactorX = Mathf.Lerp (rotateFactorX, 0, rotationDecayX * Time.time);
+			// Each frame takes the fraction rotationDecay*deltaTime off the factors (Lerp clamps t at
+			// 1), so the rotation coasts to a stop after release.
+			rotateFactorX = Mathf.Lerp (rotateFactorX, 0, rotationDecayX * Time.deltaTime);
 
-			rotateFactorY = Mathf.Lerp (rotateFactorY, 0, rotationDecayY * Time.time);
+			rotateFactorY = Mathf.Lerp (rotateFactorY, 0, rotationDecayY * Time.deltaTime);
 		}
 	}
 }
