@@ -22,9 +22,8 @@ public class TrackMovement : MonoBehaviour
 	{
 		rb = GetComponentInParent<Rigidbody>();
 		rbTransform = rb.transform;
-		// The texture's x offset is stored and later written into the y slot, while the scroll
-		// value goes into x.
-		yInit = mr[0].material.mainTextureOffset.x;
+		// The texture's y offset is kept, while the scroll value goes into x.
+		yInit = mr[0].material.mainTextureOffset.y;
 		sandPickupCurrent = 0;
 	}
 
@@ -50,13 +49,13 @@ public class TrackMovement : MonoBehaviour
 		if(sandPickup)
         {
 			sandPickupCurrent += localSpeed * sandPickupSpeed * Time.deltaTime;
-            sandPickupCurrent = Mathf.Min(1,sandPickupCurrent);
+            sandPickupCurrent = Mathf.Clamp01(sandPickupCurrent);
 
         }
         else
         {
 			sandPickupCurrent -= localSpeed * sandPickupSpeed * Time.deltaTime;
-            sandPickupCurrent = Mathf.Max(0,sandPickupCurrent);
+            sandPickupCurrent = Mathf.Clamp01(sandPickupCurrent);
 		}
 
 		foreach(var item in mr)
