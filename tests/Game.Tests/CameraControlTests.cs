@@ -53,10 +53,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TouchOrbitDragTurnsTheCameraByItsOwnMovementOnly()
+        public void TouchOrbitDragTurnsTheCameraByItsOwnMovementOnlyAndItCoastsAfterRelease()
         {
             var target = new GameObject("Vehicle").transform;
-            TouchOrbit orbit = Make<TouchOrbit>(setup: o => { o.target = target; o.rotationSpeedY = 100f; o.rotationDecayY = 1f; });
+            TouchOrbit orbit = Make<TouchOrbit>(setup: o => { o.target = target; o.rotationSpeedY = 100f; o.rotationDecayY = 50f; });
             orbit.transform.position = new Vector3(0f, 0f, -10f);
             var pad = Make<UITouchCameraOrbit>();
             Engine.Run(1f);
@@ -65,6 +65,32 @@ namespace Game.Tests
 
             Drag(orbit, pad, 320f, 448f);
             Assert.Equal(100f * (0.35f * 0.35f - 0.25f * 0.25f) * 0.02f, Mathf.DeltaAngle(before, orbit.transform.eulerAngles.y), 3);
+
+            orbit.rotationDecayY = 1f;
+            Drag(orbit, pad, 320f, 448f);
+            float released = orbit.transform.eulerAngles.y;
+            Engine.Frame(0.02f);
+            Assert.True(Mathf.DeltaAngle(released, orbit.transform.eulerAngles.y) > 0.05f);
+        }
+
+        [Fact]
+        public void CameraFacersAndTouchOrbitWakeWithoutAMainCamera()
+        {
+            var errors = new System.IO.StringWriter();
+            System.IO.TextWriter console = System.Console.Error;
+            System.Console.SetError(errors);
+            try
+            {
+                Make<FaceCamera>();
+                Make<FaceCameraY>();
+                Make<TouchOrbit>();
+                Engine.Frame(0.02f);
+            }
+            finally
+            {
+                System.Console.SetError(console);
+            }
+            Assert.Equal("", errors.ToString());
         }
 
         /// <summary>A drag as the scene passes it on: pointer down to TouchDown, then the pad's drag calls, a frame apart.</summary>
