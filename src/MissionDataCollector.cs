@@ -19,12 +19,12 @@ public class MissionDataCollector : MonoBehaviour {
     }
 
     /// <summary>
-    /// Nothing is sent without MissionManagerEvents. Without a StarManager or current mission data,
-    /// the matching screen fields keep their defaults.
+    /// Nothing is sent without MissionManagerEvents or HudEvents. Without a StarManager or current
+    /// mission data, the matching screen fields keep their defaults.
     /// </summary>
     public void CollectAndSend()
     {
-        if (mme == null)
+        if (mme == null || he == null)
         {
             return;
         }

@@ -19,10 +19,10 @@ public class MissionManagerEvents : EventController {
     [System.Serializable] public class MissionObjectiveInitializedEvent : UnityEngine.Events.UnityEvent<MissionObjective> { }
 
     /// <summary>
-    /// Listeners are added once in Awake and removed in OnDisable. Re-enabling the component does
-    /// not add them back.
+    /// Listeners are added in OnEnable and removed in OnDisable, so re-enabling the component adds
+    /// them back.
     /// </summary>
-    protected override void Awake()
+    protected override void OnEnable()
     {
         AddListener<MissionObjectiveInitializeEvent>(OnObjectiveInitializeEvent);
         AddListener<ObjectiveStateChangedEvent>(OnObjectiveStateChangedEvent);

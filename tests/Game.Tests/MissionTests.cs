@@ -31,7 +31,8 @@ namespace Game.Tests
         [Fact]
         public void ObjectivesBecomeActiveInOrderAndTheLastCompletesTheMission()
         {
-            MissionManager manager = MakeManager();
+            // No HUD on the mission object, and its events are switched off and on again during play.
+            MissionManager manager = MakeManager(hud: false);
             int started = 0, completed = 0, sounds = 0;
             Make<MissionStartController>().OnMissionStarted.AddListener(() => started++);
             manager.MissionComplete.AddListener(() => completed++);
@@ -43,6 +44,8 @@ namespace Game.Tests
 
             Engine.Run(0.2f, 0.1f);
             Assert.Equal(MissionObjectiveState.Inactive, first.ObjectiveState);
+            manager.GetComponent<MissionManagerEvents>().enabled = false;
+            manager.GetComponent<MissionManagerEvents>().enabled = true;
             Make<HudEvents>("Quest popup").QuestInformationComplete();
             Engine.Frame(0.1f);
             Assert.Equal(1, started);
@@ -265,15 +268,18 @@ namespace Game.Tests
             return screen;
         }
 
-        /// <summary>The mission's manager object with its star, data and HUD parts, wired as the scene wires them.</summary>
-        private static MissionManager MakeManager(float waitTime = 20f)
+        /// <summary>The mission's manager object with its star, data and (unless hud is false) HUD parts, wired as the scene wires them.</summary>
+        private static MissionManager MakeManager(float waitTime = 20f, bool hud = true)
         {
             return Make<MissionManager>("Mission", m =>
             {
                 m.WaitTime = waitTime;
                 m.gameObject.AddComponent<StarManager>();
                 m.gameObject.AddComponent<StarRewardBinder>();
-                m.gameObject.AddComponent<HudEvents>();
+                if (hud)
+                {
+                    m.gameObject.AddComponent<HudEvents>();
+                }
                 var collector = m.gameObject.AddComponent<MissionDataCollector>();
                 m.MissionComplete.AddListener(collector.CollectAndSend);
                 var events = m.GetComponent<MissionManagerEvents>();
