@@ -36,7 +36,7 @@ public class MissionManager : MonoBehaviour {
 
         foreach (var objective in missionObjectives)
         {
-            if (objective.objectiveOrder == currentObjective)
+            if (missionObjectives.Exists(o => o != objective && o.objectiveOrder == objective.objectiveOrder))
             {
                 throw new System.Exception("One or more mission objectives have the same objective order!");
             }
