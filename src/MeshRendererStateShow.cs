@@ -45,11 +45,11 @@ public class MeshRendererStateShow : BaseStateShow
         {
             foreach (MeshRenderer item in meshRenderer)
             {
-                // sharedMaterial is changed, so every renderer sharing that material changes
-                // colour too.
-                item.sharedMaterial.SetColor("_Color", color);
-                item.sharedMaterial.SetColor("_Color2", color);
-                item.sharedMaterial.SetColor("_Color3", color);
+                // Each renderer's own material is changed, so spots sharing a material keep their
+                // own colour.
+                item.material.SetColor("_Color", color);
+                item.material.SetColor("_Color2", color);
+                item.material.SetColor("_Color3", color);
             }
         }
     }
@@ -61,7 +61,7 @@ public class MeshRendererStateShow : BaseStateShow
             {
                 // Multiplying by alpha scales all four channels; 0.5 halves the RGB as well as the
                 // alpha.
-                item.sharedMaterial.SetColor("_Color3", silouette * aplha);
+                item.material.SetColor("_Color3", silouette * aplha);
             }
         }
     }

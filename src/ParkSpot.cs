@@ -87,9 +87,9 @@ public class ParkSpot : MissionObjective
         {
             foreach (MeshRenderer item in meshRenderer)
             {
-                item.sharedMaterial.SetColor("_Color", color);
-                item.sharedMaterial.SetColor("_Color2", color);
-                item.sharedMaterial.SetColor("_Color3", color);
+                item.material.SetColor("_Color", color);
+                item.material.SetColor("_Color2", color);
+                item.material.SetColor("_Color3", color);
             }
         }
     }
@@ -99,7 +99,7 @@ public class ParkSpot : MissionObjective
         {
             foreach (MeshRenderer item in meshRenderer)
             {
-                item.sharedMaterial.SetColor("_Color3", silouette * aplha);
+                item.material.SetColor("_Color3", silouette * aplha);
             }
         }
     }
