@@ -48,7 +48,7 @@ public class DumpObjective : MissionObjective
                 DumpProgress.Invoke(currentDumpProgress/ totalDumpTimeSeconds);
             }
 
-            if (currentDumpProgress >= totalDumpTimeSeconds)
+            if (currentDumpProgress >= totalDumpTimeSeconds && !dumpingComplete)
             {
                 if (DumpComplete != null)
                 {
