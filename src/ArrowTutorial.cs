@@ -59,14 +59,15 @@ public class ArrowTutorial : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		// Time builds up only while the slider is held off centre.
+		// Time builds up only while the slider is held off centre in the lesson's direction: below the
+		// middle with SliderUp, above it without.
 		if (ArcadeSlider.Value01 != 0)
 		{
 			if (ArcadeSlider.value < 0.5f && SliderUp)
 			{
 				_time += Time.deltaTime;
 			}
-			else
+			else if (ArcadeSlider.value > 0.5f && !SliderUp)
 			{
 				_time += Time.deltaTime;
 			}
