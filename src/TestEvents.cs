@@ -24,17 +24,13 @@ public class TestEvents : EventController
 		_forkLift = FindObjectOfType<ForkLiftAnimations>();
 	}
 
+	/// <summary>
+	/// Listeners are added in OnEnable, so changing ListenEvents while enabled throws the add and
+	/// remove out of step.
+	/// </summary>
 	protected override void OnEnable()
 	{
 		base.OnEnable();
-	}
-
-	/// <summary>
-	/// Listeners are added in Start, so changing ListenEvents after that throws the add and remove
-	/// out of step.
-	/// </summary>
-	private void Start()
-	{
 		if (ListenEvents)
 		{
 			this.AddListener<ForkLiftAtBeginEvent>(OnForkIsAtBegin);
@@ -44,7 +40,7 @@ public class TestEvents : EventController
 	}
 
 	/// <summary>
-	/// The check matches Start, so only listeners that were added are removed.
+	/// The check matches OnEnable, so only listeners that were added are removed.
 	/// </summary>
 	private void OnDisable()
 	{
