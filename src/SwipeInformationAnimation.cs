@@ -18,7 +18,7 @@ public class SwipeInformationAnimation : MonoBehaviour
         DisableRightHand();
     }
 
-    private void Start()
+    private void OnEnable()
     {
         // With the defaults the left hand starts at 0.4 s and the right hand at 1.2 + 0.4 * 3 =
         // 2.4 s. That leaves a gap after the left hand hides at 0.4 + 1.6 = 2.0 s.
