@@ -79,14 +79,14 @@ public class CraneDropOffPoint : MonoBehaviour
 
 
     /// <summary>
-    /// Detaches every tracked pickup and restores its physics, then empties the list so the zone
-    /// can complete again.
+    /// Sets every tracked pickup Inactive, detaches it and restores its physics, then empties the
+    /// list so the zone can complete again.
     /// </summary>
     public virtual void PickupsReset()
     {
         foreach (PickupObject pickupObject in PickupObjects)
         {
-            pickupObject.PickupState = PickupObject.StatePickup.Complete;
+            pickupObject.PickupState = PickupObject.StatePickup.Inactive;
             pickupObject.Rigidbody.isKinematic = false;
             pickupObject.transform.parent = null;
         }

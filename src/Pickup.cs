@@ -30,6 +30,8 @@ public class Pickup : MonoBehaviour
 
 	public void OnCollisionExit (Collision other)
 	{
-		ReleaseObject ();
+		if (other.gameObject == _objectHolding) {
+			ReleaseObject ();
+		}
 	}
 }

@@ -446,7 +446,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DropOffCountsEachReleasedLoadOnceAndForgetsLoadsThatLeave()
+        public void DropOffCountsEachReleasedLoadOnceForgetsLoadsThatLeaveAndCountsThemAgainAfterAReset()
         {
             var attach = new GameObject("Truck bed").transform;
             int completions = 0;
@@ -478,6 +478,28 @@ namespace Game.Tests
             Assert.Equal(PickupObject.StatePickup.Complete, second.PickupState);
             Assert.Same(attach, first.transform.parent);
             Assert.True(first.Rigidbody.isKinematic);
+
+            // A reset frees the loads, so the zone, shown again, counts them and completes again.
+            zone.PickupsReset();
+            zone.gameObject.SetActive(true);
+            Stay(zone, first);
+            Stay(zone, second);
+            Assert.Equal(2, completions);
+        }
+
+        [Fact]
+        public void PickupLetsGoOnlyOfTheObjectItHoldsWhenThatObjectLeaves()
+        {
+            var hold = new GameObject("Hold").transform;
+            Pickup pickup = Make<Pickup>(setup: p => Set(p, "_parentWhenPickup", hold));
+            BoxCollider wall = Body("Wall"), crate = Body("Crate");
+
+            pickup.SendMessage("OnCollisionExit", new Collision(wall, Vector3.zero));
+            pickup.SendMessage("OnCollisionEnter", new Collision(crate, Vector3.zero));
+            pickup.SendMessage("OnCollisionExit", new Collision(wall, Vector3.zero));
+            Assert.Same(hold, crate.transform.parent);
+            pickup.SendMessage("OnCollisionExit", new Collision(crate, Vector3.zero));
+            Assert.Null(crate.transform.parent);
         }
 
         [Fact]
