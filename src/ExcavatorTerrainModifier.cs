@@ -71,6 +71,11 @@ public class ExcavatorTerrainModifier : TerrainModifier
                     // negative amount that drains sandAmount.
                     subtractFactor = -terrainSubtractFactor;
                 }
+                else
+                {
+                    // In a truck the sand goes to the target in FixedUpdate, not to the terrain.
+                    subtractFactor = 0f;
+                }
                 
                 if (DumpEffect != null)
                 {
@@ -227,9 +232,9 @@ public class ExcavatorTerrainModifier : TerrainModifier
             // this.
             if (sandAmount > 0 && curTarget != null)//Depositing truck sand
             {
-                // A fixed amount per physics step, not scaled by time. A full 5 empties in 25
-                // steps.
-                float sandVomitResult = .2f;
+                // A fixed amount per physics step, or what is left when less, not scaled by time.
+                // A full 5 empties in 25 steps.
+                float sandVomitResult = Mathf.Min(.2f, sandAmount);
                 sandAmount -= sandVomitResult;
                 if (sandAmount <= 0)
                 {

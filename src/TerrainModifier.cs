@@ -85,8 +85,8 @@ public class TerrainModifier : MonoBehaviour, IBehaviourState
             posXInTerrain = (int)(coord.x * hmWidth); // Position calculations
             posYInTerrain = (int)(coord.z * hmHeight);
 
-            // Cells within 2 samples of an edge are skipped.
-            if (posXInTerrain < 2 || posYInTerrain < 2 || posXInTerrain >= hmWidth - 2 || posYInTerrain >= hmHeight - 2)
+            // Positions within half the brush size of an edge are skipped, so the brush stays inside.
+            if (posXInTerrain < size / 2 || posYInTerrain < size / 2 || posXInTerrain >= hmWidth - size / 2 || posYInTerrain >= hmHeight - size / 2)
             {
                 return;
             }
@@ -109,9 +109,9 @@ public class TerrainModifier : MonoBehaviour, IBehaviourState
                 }
 
                 float terrainHeight = terr.terrainData.GetHeight(posXInTerrain, posYInTerrain);
-                // The distance to the ground below must be less than the terrain height at this
-                // cell, or nothing changes this frame.
-                if (heightFromGround >= terrainHeight)
+                // The ray must hit the allowed ground, and the distance to it must be less than the
+                // terrain height at this cell, or nothing changes this frame.
+                if (!success || heightFromGround >= terrainHeight)
                 {
                     return;
                 }

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -42,13 +43,13 @@ namespace Game.Tests
             return terrain.terrainData.GetHeights(x, z, 1, 1)[0, 0];
         }
 
-        /// <summary>A 4 x 4 shape of full weight, as the editor bakes it into the component.</summary>
-        private static void Shape(GameObject go)
+        /// <summary>A square shape of full weight, 4 x 4 by default, as the editor bakes it into the component.</summary>
+        private static void Shape(GameObject go, int size = 4)
         {
             var baked = go.AddComponent<BakedAlphaArray>();
-            baked.texRes = 4;
-            baked.alphaShapeFlat = new float[16];
-            for (int i = 0; i < 16; i++)
+            baked.texRes = size;
+            baked.alphaShapeFlat = new float[size * size];
+            for (int i = 0; i < size * size; i++)
             {
                 baked.alphaShapeFlat[i] = 1f;
             }
@@ -195,6 +196,48 @@ namespace Game.Tests
             Engine.Run(10 * Frame, Frame);
             Assert.Equal(0.5f, HeightAt(terrain, 16, 16), 4);
             Assert.False(bucket.SandMesh.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void BucketOpenedInTheTruckPoursIntoItWithoutDigging()
+        {
+            Terrain terrain = ObjectiveTerrain();
+            ExcavatorTerrainModifier bucket = Bucket(ExcavatorTerrainModifier.BucketType.Excavator, 10f, new Vector3(16f, 6f, 16f), 1f);
+            DumpTarget truck = Make<DumpTarget>("Truck", t =>
+            {
+                t.tag = "Bucket";
+                t.SandMesh = new GameObject("Load").transform;
+                t.markerMesh = new GameObject("Marker").AddComponent<MeshRenderer>();
+            });
+            Engine.Run(2 * Frame, Frame);
+
+            bucket.transform.parent.position = new Vector3(16f, 6f, 28f);
+            truck.SendMessage("OnTriggerEnter", bucket.GetComponent<Collider>());
+            SetArm(bucket, 330f);
+            Engine.Run(3 * Frame, Frame);
+            Assert.Equal(0.5f, HeightAt(terrain, 16, 28), 4);
+            Assert.False(bucket.SandMesh.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void StampNearerAnEdgeThanHalfItsSizeIsSkipped()
+        {
+            Terrain terrain = ObjectiveTerrain();
+            var go = new GameObject("Stamp");
+            go.SetActive(false);
+            go.transform.position = new Vector3(3f, 6f, 16f);
+            Shape(go, 8);
+            go.AddComponent<TerrainModifier>().SetEnabledState(true);
+            go.SetActive(true);
+
+            // The engine logs what a frame throws; nothing may be logged.
+            TextWriter console = System.Console.Error;
+            var errors = new StringWriter();
+            System.Console.SetError(errors);
+            Engine.Frame(Frame);
+            System.Console.SetError(console);
+            Assert.Equal("", errors.ToString());
+            Assert.Equal(0.5f, HeightAt(terrain, 3, 16), 4);
         }
 
         [Fact]
