@@ -18,7 +18,7 @@ public class AntiBucketCheat : MonoBehaviour {
     }
 
     private void Update() {
-        if (_excavatorController == null && _behaviourState == null) {
+        if ((_excavatorController == null && _loaderController == null) || _behaviourState == null) {
             return;
         }
 

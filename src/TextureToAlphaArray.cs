@@ -16,6 +16,8 @@ public class TextureToAlphaArray : MonoBehaviour {
 		for (int i = 0; i < alpha.Length ; i++) {
 			alpha[i]=colors[i].a;
 		}
+		// The editor bakes with this too, where Destroy cannot be used.
+		DestroyImmediate(tempTex);
 		return alpha;
 	}
 }
