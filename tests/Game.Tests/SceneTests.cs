@@ -120,6 +120,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAdditiveSceneNotMarkedToReloadIsNotLoadedTwice()
+        {
+            ChooseMission("Mission 1");
+            Make<SceneController>().LoadMenu();
+            Engine.Run(0.1f, 0.02f);
+            JsonUtility.FromJsonOverwrite("{\"_shouldReload\":false}", Resources.Load<SceneInfo>("Scenes/Infos/FakeLoading"));
+            var loadingAgain = ScriptableObject.CreateInstance<SceneLoadInfoSequence>();
+            JsonUtility.FromJsonOverwrite("{\"_loadOrder\":[\"Scenes/Types/Loading\"]}", loadingAgain);
+
+            loadingAgain.Load(new SceneLoader());
+            Engine.Run(0.1f, 0.02f);
+            Assert.Equal(new[] { "Menu", "FakeLoading" }, LoadedScenes());
+        }
+
+        [Fact]
         public void LoadingASequenceAgainUnloadsWhatItLoadedBefore()
         {
             ChooseMission("Bonus 1");

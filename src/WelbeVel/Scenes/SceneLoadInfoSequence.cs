@@ -3,6 +3,7 @@ namespace WelbeVel.Scenes
     using System;
     using System.Collections.Generic;
     using UnityEngine;
+    using UnityEngine.SceneManagement;
 
     [CreateAssetMenu(fileName = "SceneSequence", menuName = "WelbeVel/Scenes/SceneSequence")]
     public class SceneLoadInfoSequence : SceneLoadInfoAbstract, ISceneLoadInfo
@@ -59,16 +60,20 @@ namespace WelbeVel.Scenes
 
                 if (sceneInfo != null)
                 {
-                    // A scene already loaded is loaded again anyway; ShouldReload only adds an
-                    // unload first.
+                    // A scene already loaded is unloaded and loaded again only when ShouldReload
+                    // is set; otherwise an additive load keeps it as it is, while a single load
+                    // still replaces every scene.
                     if (sceneInfo.IsLoaded && sceneInfo.ShouldReload)
                     {
                         sceneLoader.UnloadScene(sceneInfo.SceneName);
                         sceneInfo.SetIsLoaded(false);
                     }
 
-                    sceneLoader.LoadScene(sceneInfo.SceneName, sceneInfo.LoadMode);
-                    sceneInfo.SetIsLoaded(true);
+                    if (!sceneInfo.IsLoaded || sceneInfo.LoadMode == LoadSceneMode.Single)
+                    {
+                        sceneLoader.LoadScene(sceneInfo.SceneName, sceneInfo.LoadMode);
+                        sceneInfo.SetIsLoaded(true);
+                    }
 
                     if (_loadedScenes != null)
                     {
