@@ -313,6 +313,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TypedViewReadsTheTextureAndMeshCollections()
+        {
+            PropertiesData properties = JObject.Parse("{'properties':{'texturesCollection':[{'name':'Decals','items':[{'path':'a.png'}]}],'meshesCollection':[{'name':'Addon'}]}}").ToObject<GameItem>().Properties;
+
+            Assert.Equal("a.png", properties.TexturesCollection[0].Items[0].Path);
+            Assert.Equal("Addon", properties.MeshesCollection[0].Name);
+        }
+
+        [Fact]
         public void TemplateForAnUnknownCategoryThrowsAfterWritingTheRecord()
         {
             var catalogue = new JArray();
@@ -383,11 +392,12 @@ namespace Game.Tests
             or.AddInput(1);
             ILogicGate wire = LogicGateFactory.GetLogicGate(GateTypes.WIRE);
             wire.AddInput(1);
+            wire.AddInput(0);
 
             Assert.Equal(0, or.Validate());
             Assert.Equal(2, or.Count);
             Assert.Equal(1, wire.Validate());
-            Assert.Throws<IndexOutOfRangeException>(() => wire.AddInput(1));
+            Assert.Equal(1, wire.Count);
         }
 
         #endregion

@@ -29,8 +29,8 @@ namespace WelbeVel.ItemEditor
         public FieldCollection<string>[] StringsCollection { get; set; }
         public FieldCollection<float>[] NumbersCollection { get; set; }
 
-        public AssetCollection[] TextureCollection { get; set; }
-        public AssetCollection[] MeshCollection { get; set; }
+        public AssetCollection[] TexturesCollection { get; set; }
+        public AssetCollection[] MeshesCollection { get; set; }
         public AssetCollection[] AudioCollection { get; set; }
     }
 

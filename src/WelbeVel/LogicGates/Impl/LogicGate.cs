@@ -43,10 +43,10 @@ namespace WelbeVel.LogicGates.Impl {
     }
 
     /// <summary>
-    /// Stores inputs in order and ignores any after DEFAULT_SIZE (2), whatever the array size.
+    /// Stores inputs in order and ignores any after DEFAULT_SIZE (2) or past the array's end.
     /// </summary>
     public void AddInput(byte input) {
-      if(_count >= BaseLogicGate.DEFAULT_SIZE) {
+      if(_count >= BaseLogicGate.DEFAULT_SIZE || _count >= _inputs.Length) {
         return;
       }
       _inputs[_count] = input;
@@ -108,8 +108,7 @@ namespace WelbeVel.LogicGates.Impl {
   }
 
   /// <summary>
-  /// Has one input, but AddInput still accepts a second one at index 1, which goes past that single
-  /// slot and throws.
+  /// Has one input; AddInput ignores any after the first.
   /// </summary>
   public class Wire : BaseLogicGate {
     public Wire() : base(1) { }
