@@ -39,6 +39,9 @@ public class ConfigurableJointHelper : JointHelperBase {
 		joint.breakForce = configData.BreakForce;
 		joint.breakTorque = configData.BreakTorque;
 		joint.configuredInWorldSpace = configData.ConfiguredInWorldSpace;
+		// Written before connectedAnchor, so with auto configure off, the loaded connected anchor
+		// is kept rather than recomputed.
+		joint.autoConfigureConnectedAnchor = configData.AutoConfigureConnectedAnchor;
 		joint.connectedAnchor = configData.ConnectedAnchor;
 		joint.enableCollision = configData.EnableCollision;
 		joint.highAngularXLimit = configData.HighAngularXLimit;
@@ -62,9 +65,6 @@ public class ConfigurableJointHelper : JointHelperBase {
 		joint.yMotion = configData.YMotion;
 		joint.zDrive = configData.ZDrive;
 		joint.zMotion = configData.ZMotion;
-		// Written after connectedAnchor, so with auto configure on, the loaded connected anchor
-		// may be recomputed.
-		joint.autoConfigureConnectedAnchor = configData.AutoConfigureConnectedAnchor;
 		joint.enablePreprocessing = configData.EnablePreprocessing;
 		// Kept in the base field so other members can reach the joint that was made.
 		_joint = joint;
