@@ -12,8 +12,14 @@ public class ItemEditorDataReader
     {
         BinaryFormatter bf = new BinaryFormatter();
         FileStream file = File.Create(Application.persistentDataPath + "/" + fileName + ".dat");
-        bf.Serialize(file, obj);
-        file.Close();
+        try
+        {
+            bf.Serialize(file, obj);
+        }
+        finally
+        {
+            file.Close();
+        }
     }
 
     public static void StringToFile(string text, string name, string path, string extention)
@@ -34,8 +40,14 @@ public class ItemEditorDataReader
 
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/" + fileName + ".dat", FileMode.Open);
-            obj = (T)bf.Deserialize(file);
-            file.Close();
+            try
+            {
+                obj = (T)bf.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
         }
         if (obj == null)
         {

@@ -54,16 +54,18 @@ public class WheelSpinner : MonoBehaviour {
             wheels.Add(child);
         }
 
-        // counter is never incremented here, so this limit does not stop the recursion over the
-        // whole hierarchy.
+        // counter is how many levels this child lies below the direct children; past
+        // MaxLookUpDepth its own children are not searched.
         if (counter > MaxLookUpDepth)
         {
             return;
         }
 
+        counter++;
         for (int i = 0; i < child.childCount; i++)
         {
             FindWheels(child.GetChild(i));
         }
+        counter--;
     }
 }
