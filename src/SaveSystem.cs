@@ -21,11 +21,13 @@ public static class SaveSystem
     static bool _isInstantiated;
 
     /// <summary>
-    /// removes all saved data from playerprefs
+    /// removes all saved data from playerprefs and memory, so the next Init starts from the catalogue
     /// </summary>
     public static void Clear()
     {
         PlayerPrefs.DeleteKey(PLAYER_PREFS_KEY);
+        _saveFile = null;
+        _isInstantiated = false;
     }
 
     /// <summary>

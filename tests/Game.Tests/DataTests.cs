@@ -242,7 +242,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ClearedSaveDoesNotLoad()
+        public void ClearedSaveDoesNotLoadAndStartsAgainFromTheCatalogue()
         {
             ResourceDatabase.Init();
             SaveSystem.Init();
@@ -251,6 +251,10 @@ namespace Game.Tests
             SaveSystem.Clear();
 
             Assert.False(SaveSystem.Load());
+            SaveSystem.Init();
+            SaveSystem.UnlockStar("Mission 1", SaveSystem.FirstStar);
+            Assert.True(SaveSystem.Load());
+            Assert.Equal(1, SaveSystem.GetTotalStars());
         }
 
         [Fact]
