@@ -298,11 +298,11 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
     /// <summary>
     /// Selects the last unlocked mission before the first locked one. If the first mission is
     /// locked, -1 is clamped to 0. If every mission is unlocked, the loop never breaks and
-    /// selection stays at 0.
+    /// the last mission is selected.
     /// </summary>
     private void SelectCurrent()
     {
-        int currentIndex = 0;
+        int currentIndex = _collection.Count - 1;
 
         for (int i = 0; i < _collection.Count; i++)
         {
@@ -330,8 +330,8 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
         float collectionCount = (float)_collection.Count;
 
         // This maps the index to a 0..1 scroll position. For example, index 3 of 10 missions gives
-        // 0.3, and the last item gives 0.9, never 1.
-        float scrollPos = index / collectionCount;
+        // 0.33, and the last item gives 1; a list of one or none stays at 0.
+        float scrollPos = collectionCount > 1 ? index / (collectionCount - 1) : 0f;
         ScrollView.horizontalNormalizedPosition = scrollPos;
     }
 
