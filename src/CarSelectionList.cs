@@ -99,9 +99,12 @@ public class CarSelectionList : GenericContainerBase<GameObject>
         // Expects one skin marked IsUsed, so _selectedSkinButton is set before it is passed on.
         OnSelectedChanged(_selectedSkinButton);
 
+        // Refresh runs this again, so any earlier subscription is dropped first.
         foreach (var btn in Buttons)
         {
+            btn.OnSelected -= OnSelectedChanged;
             btn.OnSelected += OnSelectedChanged;
+            btn.OnUsed -= OnUsedChanged;
             btn.OnUsed += OnUsedChanged;
         }
     }
