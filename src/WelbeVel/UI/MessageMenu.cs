@@ -154,6 +154,9 @@ namespace WelbeVel.UI
         {
             // Drops callbacks from an earlier Initialize before adding the new ones.
             ClearEvents();
+            // The buttons' listeners run these reused events, so they are added on the first
+            // Initialize only.
+            bool isFirstInitialize = OnConformClick == null;
             OnConformClick = OnConformClick ?? new UnityEvent();
             OnCancelClick = OnCancelClick ?? new UnityEvent();
 
@@ -174,8 +177,11 @@ namespace WelbeVel.UI
             });
 
 
-            ButtonCallBack(ConfirmButton, OnConformClick);
-            ButtonCallBack(CancelButton, OnCancelClick);
+            if (isFirstInitialize)
+            {
+                ButtonCallBack(ConfirmButton, OnConformClick);
+                ButtonCallBack(CancelButton, OnCancelClick);
+            }
         }
 
         #endregion
