@@ -64,14 +64,14 @@ public class SaveSystemSettings : ScriptableObject
         Debug.Log("Missions Count : " + saveFile.MissionProgressDatas.Length);
         Debug.Log("Skins Count : " + saveFile.SkinProgressData.Length);
 
-        Debug.Log("Get Missions/n---------------------------------");
+        Debug.Log("Get Missions\n---------------------------------");
         foreach (var item in saveFile.MissionProgressDatas)
         {
             Debug.Log("ID: " + item.ID);
             Debug.Log("IsUnlocked: " + item.IsUnlocked);
         }
 
-        Debug.Log("Get Skins/n---------------------------------");
+        Debug.Log("Get Skins\n---------------------------------");
         foreach (var item in saveFile.SkinProgressData)
         {
             Debug.Log("ID: " + item.ID);
@@ -79,7 +79,7 @@ public class SaveSystemSettings : ScriptableObject
             Debug.Log("IsUsed: " + item.IsUsed);
         }
 
-        Debug.Log("Get Misc/n---------------------------------");
+        Debug.Log("Get Misc\n---------------------------------");
 
         Debug.Log("Stars: " + saveFile.TotalStars);
 
