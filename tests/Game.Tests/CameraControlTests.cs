@@ -76,21 +76,13 @@ namespace Game.Tests
         [Fact]
         public void CameraFacersAndTouchOrbitWakeWithoutAMainCamera()
         {
-            var errors = new System.IO.StringWriter();
-            System.IO.TextWriter console = System.Console.Error;
-            System.Console.SetError(errors);
-            try
+            Assert.Equal("", ErrorsOf(() =>
             {
                 Make<FaceCamera>();
                 Make<FaceCameraY>();
                 Make<TouchOrbit>();
                 Engine.Frame(0.02f);
-            }
-            finally
-            {
-                System.Console.SetError(console);
-            }
-            Assert.Equal("", errors.ToString());
+            }));
         }
 
         /// <summary>A drag as the scene passes it on: pointer down to TouchDown, then the pad's drag calls, a frame apart.</summary>

@@ -32,6 +32,23 @@ namespace Game.Tests
             return component;
         }
 
+        /// <summary>What the engine logs while run runs; a frame logs what its scripts throw instead of rethrowing it.</summary>
+        protected static string ErrorsOf(Action run)
+        {
+            TextWriter console = Console.Error;
+            var errors = new StringWriter();
+            Console.SetError(errors);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Console.SetError(console);
+            }
+            return errors.ToString();
+        }
+
         public virtual void Dispose()
         {
             Engine.Reset();

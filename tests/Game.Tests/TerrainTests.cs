@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -231,12 +230,7 @@ namespace Game.Tests
             go.SetActive(true);
 
             // The engine logs what a frame throws; nothing may be logged.
-            TextWriter console = System.Console.Error;
-            var errors = new StringWriter();
-            System.Console.SetError(errors);
-            Engine.Frame(Frame);
-            System.Console.SetError(console);
-            Assert.Equal("", errors.ToString());
+            Assert.Equal("", ErrorsOf(() => Engine.Frame(Frame)));
             Assert.Equal(0.5f, HeightAt(terrain, 3, 16), 4);
         }
 
