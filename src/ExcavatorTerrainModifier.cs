@@ -232,9 +232,9 @@ public class ExcavatorTerrainModifier : TerrainModifier
             // this.
             if (sandAmount > 0 && curTarget != null)//Depositing truck sand
             {
-                // A fixed amount per physics step, or what is left when less, not scaled by time.
-                // A full 5 empties in 25 steps.
-                float sandVomitResult = Mathf.Min(.2f, sandAmount);
+                // A fixed amount per physics step, not scaled by time. A full 5 empties in 25
+                // steps.
+                float sandVomitResult = .2f;
                 sandAmount -= sandVomitResult;
                 if (sandAmount <= 0)
                 {

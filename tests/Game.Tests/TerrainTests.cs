@@ -100,7 +100,7 @@ namespace Game.Tests
                 var trigger = t.gameObject.AddComponent<BoxCollider>();
                 trigger.isTrigger = true;
                 trigger.size = new Vector3(3f, 2f, 3f);
-                t.TargetSandAmount = 0.4f;
+                t.TargetSandAmount = 5f;
                 t.SandMesh = new GameObject("Load").transform;
                 t.markerMesh = new GameObject("Marker").AddComponent<MeshRenderer>();
                 t.markerMesh.sharedMaterial = new Material();
@@ -114,32 +114,37 @@ namespace Game.Tests
                 var animations = c.gameObject.AddComponent<VehicleAnimations>();
                 Set(animations, "_playDatas", new[] { new AnimatorPlayData() });
                 c.Bucket = new AnimationInputData { Speed = 10f, PositiveInput = VehicleInputs.ScoopUp, NegativeInput = VehicleInputs.ScoopDown };
-                bucket = Bucket(ExcavatorTerrainModifier.BucketType.Excavator, 330f, new Vector3(40f, 6f, 16f), 0.4f, c.transform);
+                bucket = Bucket(ExcavatorTerrainModifier.BucketType.Excavator, 330f, new Vector3(40f, 6f, 16f), 2.5f, c.transform);
                 c.gameObject.AddComponent<AntiBucketCheat>();
             });
             objective.SetObjectiveState(MissionObjectiveState.Active);
 
-            // Scooping closes the bucket (the animation turns its bone) over the dig site.
-            CrossPlatformInputManager.SetButtonDown(VehicleInputs.ScoopUp.ToString());
-            Engine.Frame(Frame);
-            SetArm(bucket, 10f);
-            bucket.transform.parent.position = new Vector3(16f, 6f, 16f);
-            Engine.Run(10 * Frame, Frame);
-            CrossPlatformInputManager.SetButtonUp(VehicleInputs.ScoopUp.ToString());
-            Assert.Equal(0.472f, HeightAt(terrain, 16, 16), 4);
-            Assert.Equal(1f, bucket.SandMesh.localScale.z, 4);
+            // Two full buckets of 2.5 fill the truck's 5 exactly: only the second completes it.
+            for (int load = 1; load <= 2; load++)
+            {
+                // Scooping closes the bucket (the animation turns its bone) over the dig site.
+                CrossPlatformInputManager.SetButtonUp(VehicleInputs.ScoopDown.ToString());
+                CrossPlatformInputManager.SetButtonDown(VehicleInputs.ScoopUp.ToString());
+                Engine.Frame(Frame);
+                SetArm(bucket, 10f);
+                bucket.transform.parent.position = new Vector3(16f, 6f, 16f);
+                Engine.Run(40 * Frame, Frame);
+                CrossPlatformInputManager.SetButtonUp(VehicleInputs.ScoopUp.ToString());
+                Assert.Equal(1f, bucket.SandMesh.localScale.z, 4);
 
-            bucket.transform.parent.position = new Vector3(16f, 8f, 28f);
-            truck.SendMessage("OnTriggerEnter", bucket.GetComponent<Collider>());
-            CrossPlatformInputManager.SetButtonDown(VehicleInputs.ScoopDown.ToString());
-            Engine.Frame(Frame);
-            SetArm(bucket, 330f);
-            Engine.Run(3 * Frame, Frame);
+                bucket.transform.parent.position = new Vector3(16f, 8f, 28f);
+                truck.SendMessage("OnTriggerEnter", bucket.GetComponent<Collider>());
+                CrossPlatformInputManager.SetButtonDown(VehicleInputs.ScoopDown.ToString());
+                Engine.Frame(Frame);
+                SetArm(bucket, 330f);
+                Engine.Run(15 * Frame, Frame);
+                truck.SendMessage("OnTriggerExit", bucket.GetComponent<Collider>());
+                Assert.Equal(load == 2 ? MissionObjectiveState.Complete : MissionObjectiveState.Active, objective.ObjectiveState);
+            }
 
             Assert.Equal(1f, progress.value);
-            Assert.Equal(MissionObjectiveState.Complete, objective.ObjectiveState);
             Assert.False(bucket.SandMesh.gameObject.activeSelf);
-            Assert.Equal(0.472f, HeightAt(terrain, 16, 16), 4);
+            Assert.Equal(0.18f, HeightAt(terrain, 16, 16), 4);
             Assert.Equal(0.5f, HeightAt(terrain, 16, 28), 4);
         }
 
