@@ -28,14 +28,14 @@ public class BarrierItemRepository : Repository
     {
         var barrier = new BarrierData();
 
-        var ID = GetAsString(token, Type_Numbers, BarrierItemRepository.ID, Value);
+        var id = GetAsString(token, Type_Numbers, ID, Value);
         var starCount = GetAsString(token, Type_Numbers, Stars, Value);
         var isEndBarrier = GetAsString(token, Type_Booleans, IsEndBarrier, Value);
-        var beforeMission = GetAsString(token, Type_Numbers, BarrierAfterMission, Value);
+        var afterMission = GetAsString(token, Type_Numbers, BarrierAfterMission, Value);
 
-        int.TryParse(ID, out barrier.ID);
+        int.TryParse(id, out barrier.ID);
         int.TryParse(starCount, out barrier.Stars);
-        int.TryParse(beforeMission, out barrier.BarrierAfterMission);
+        int.TryParse(afterMission, out barrier.BarrierAfterMission);
         bool.TryParse(isEndBarrier, out barrier.IsEndBarrier);
 
         _barriers.Add(barrier);
