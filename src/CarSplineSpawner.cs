@@ -161,7 +161,7 @@ public class CarSplineSpawner : MonoBehaviour
                     spawnCount++;
                 }
 
-                go = Instantiate(Car) as GameObject;
+                go = Instantiate(Car);
                 spline = go.GetComponent<SplineController>();
                 spline.Spline = Spline;
 
