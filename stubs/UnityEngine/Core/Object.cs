@@ -173,8 +173,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            T clone = (T)Engine.Clone(original, parent, worldPositionStays, null, null);
-            return clone;
+            return (T)Engine.Clone(original, parent, worldPositionStays, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
