@@ -499,7 +499,7 @@ namespace UnityEngine
             {
                 ActivationChanged(clone, true);
             }
-            return original is GameObject ? (Object)clone : map[original];
+            return original is GameObject ? clone : map[original];
         }
 
         private static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
