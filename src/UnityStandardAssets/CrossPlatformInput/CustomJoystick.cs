@@ -59,16 +59,16 @@ namespace UnityStandardAssets.CrossPlatformInput
         {
             // Offset divided by MovementRange, so full travel maps to 1. Y is negated, so upward
             // movement gives a positive value after the negation of startPos minus value.
-            Vector3 temp = startPos - value;
-            temp.y *= -1;
-            temp /= MovementRange;
+            Vector3 offset = startPos - value;
+            offset.y *= -1;
+            offset /= MovementRange;
 
             if (useX)
             {
                 // Values at or below deadzone send 0, so small wobble near the centre is ignored.
-                if (Mathf.Abs(temp.x) > deadzone)
+                if (Mathf.Abs(offset.x) > deadzone)
                 {
-                    CrossPlatformInputManager.SetAxis(horizontalAxisName.ToString(), invertX ? -temp.x : temp.x);
+                    CrossPlatformInputManager.SetAxis(horizontalAxisName.ToString(), invertX ? -offset.x : offset.x);
                 }
                 else
                 {
@@ -79,16 +79,16 @@ namespace UnityStandardAssets.CrossPlatformInput
                 // moves further out.
                 if (useHighlights)
                 {
-                    highlightLeft.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b, temp.x > 0 ? Math.Abs(temp.x) : 0);
-                    highlightRight.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b, temp.x < 0 ? Math.Abs(temp.x) : 0);
+                    highlightLeft.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b, offset.x > 0 ? Math.Abs(offset.x) : 0);
+                    highlightRight.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b, offset.x < 0 ? Math.Abs(offset.x) : 0);
                 }
             }
 
             if (useY)
             {
-                if (Mathf.Abs(temp.y) > deadzone)
+                if (Mathf.Abs(offset.y) > deadzone)
                 {
-                    CrossPlatformInputManager.SetAxis(verticalAxisName.ToString(), invertY ? -temp.y : temp.y);
+                    CrossPlatformInputManager.SetAxis(verticalAxisName.ToString(), invertY ? -offset.y : offset.y);
                 }
                 else
                 {
@@ -97,9 +97,9 @@ namespace UnityStandardAssets.CrossPlatformInput
 
                 if (useHighlights)
                 {
-                    highlightUp.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b, temp.y > 0 ? Math.Abs(temp.y) : 0);
+                    highlightUp.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b, offset.y > 0 ? Math.Abs(offset.y) : 0);
                     highlightDown.color = new Color(highlightColor.r, highlightColor.g, highlightColor.b,
-                        temp.y < 0 ? Mathf.Abs(temp.y) : 0);
+                        offset.y < 0 ? Mathf.Abs(offset.y) : 0);
                 }
             }
         }
