@@ -19,9 +19,9 @@ public class SetArcadeControls : MonoBehaviour {
 		}
 	}
 	
-	public void UseArcadeControls(bool isTrue)
+	public void UseArcadeControls(bool useArcade)
 	{
-		if (isTrue) {
+		if (useArcade) {
 			PlayerPrefs.SetInt ("Arcade", 0);
 		} else {
 			PlayerPrefs.SetInt ("Arcade", 1);

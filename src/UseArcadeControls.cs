@@ -4,16 +4,16 @@ public class UseArcadeControls : MonoBehaviour {
 
 	public GameObject AdvancedControls;
 	public GameObject ArcadeControls;
-	bool isTrue; 
+	bool useArcade; 
 
 	void Awake()
 	{
 		// Same encoding as the settings toggle: 0 selects arcade, so a fresh install starts in
 		// arcade.
 		if (PlayerPrefs.GetInt ("Arcade") == 0) {
-			isTrue = true;
+			useArcade = true;
 		} else {
-			isTrue = false;
+			useArcade = false;
 		}
  
 		SetControls ();
@@ -27,7 +27,7 @@ public class UseArcadeControls : MonoBehaviour {
 	}
 	void SetControls()
 	{
-		if (isTrue) {
+		if (useArcade) {
 			ArcadeControls.SetActive (true);
 			AdvancedControls.SetActive (false);
 		} else {
@@ -35,12 +35,12 @@ public class UseArcadeControls : MonoBehaviour {
 			AdvancedControls.SetActive (true);
 		}
 	}
-	void OnToggleArcadeControls(int obj)
+	void OnToggleArcadeControls(int arcadeSetting)
 	{
-		if (obj == 0) {
-			isTrue = true;
+		if (arcadeSetting == 0) {
+			useArcade = true;
 		} else {
-			isTrue = false;
+			useArcade = false;
 		}
 		SetControls ();
 	}

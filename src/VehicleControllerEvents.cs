@@ -102,12 +102,12 @@ public class VehicleControllerEvents : EventController
         }
     }
 
-    public static void ToggleArcadeControls(int isTrue)
+    public static void ToggleArcadeControls(int arcadeSetting)
     {
         if (OnToggleArcadeControls != null)
         {
             // The int is passed on unchanged to every subscriber.
-            OnToggleArcadeControls.Invoke(isTrue);
+            OnToggleArcadeControls.Invoke(arcadeSetting);
         }
     }
 }
