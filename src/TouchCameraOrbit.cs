@@ -27,8 +27,8 @@ public class TouchCameraOrbit : MonoBehaviour {
     void OnEnable() {
         // Scales speed to a 1200-pixel-wide reference, clamped to 0.25..1. A 600 px screen with
         // speed 1 gives 0.5.
-        float i = 1200f / Screen.width;
-        newHorizontal = Mathf.Clamp(horizontalSpeed / i,0.25f,1.0f);
+        float widthRatio = 1200f / Screen.width;
+        newHorizontal = Mathf.Clamp(horizontalSpeed / widthRatio,0.25f,1.0f);
     }
 	
 	void Update()
