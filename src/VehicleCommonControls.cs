@@ -24,10 +24,10 @@ public class VehicleCommonControls : VehicleControllerBase
         PollInputs();
 
         // The event fires only when the combined flag flips, not every frame.
-        var IsControllingOrDriving = CheckIfIsControllingOrDriving();
-        if (IsControllingOrDriving != _isControllingOrDriving)
+        var isControllingOrDriving = CheckIfIsControllingOrDriving();
+        if (isControllingOrDriving != _isControllingOrDriving)
         {
-            _isControllingOrDriving = IsControllingOrDriving;
+            _isControllingOrDriving = isControllingOrDriving;
             if (OnControlStateChanged != null)
             {
                 OnControlStateChanged.Invoke(_vehicleType.ToString(), _isControllingOrDriving);
