@@ -59,9 +59,9 @@ public class UISwitcher : MonoBehaviour
 
         // Destroy is deferred to the end of the frame, so this loop does not change the child list
         // while iterating.
-        foreach(Transform go in vehicleUIPanel)
+        foreach(Transform child in vehicleUIPanel)
         {
-            Destroy(go.gameObject);
+            Destroy(child.gameObject);
         }
     }
 
