@@ -7,7 +7,7 @@ public class TextureToAlphaArray : MonoBehaviour {
 
 	public float[] ConvertTextureArray(int texRes){
 		// Scales a copy so the assigned texture keeps its size.
-		Texture2D tempTex = (Texture2D)Instantiate(tex);
+		Texture2D tempTex = Instantiate(tex);
 		TextureScale.Bilinear (tempTex, texRes, texRes);
 
 		// Yields texRes*texRes alphas, row by row from the bottom-left; 64 gives 4096.

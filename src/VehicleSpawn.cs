@@ -22,7 +22,7 @@ public class VehicleSpawn : EventController {
 	void Start () {
 		// The enum value picks the prefab by position, so vehiclePrefabs must list prefabs in
 		// VehicleType order.
-		vehicle = Instantiate (vehiclePrefabs [(int)vehicleType], this.transform.position, this.transform.rotation) as GameObject;
+		vehicle = Instantiate (vehiclePrefabs [(int)vehicleType], this.transform.position, this.transform.rotation);
 
 		// waitForMissionStart is always true here, so input stays off until MissionStartEvent
 		// arrives.
