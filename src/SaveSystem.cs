@@ -38,8 +38,7 @@ public static class SaveSystem
         if (_isInstantiated)
             return;
 
-        var result = Load();
-        if (!result)
+        if (!Load())
             Setup();
 
         _isInstantiated = true;
