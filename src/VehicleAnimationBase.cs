@@ -182,9 +182,7 @@ public class VehicleAnimationBase : MonoBehaviour
 		if (!_isDebugging)
 			return;
 
-		string s = "<color=green>" + this + " - " + "Log : " + message + "</color>";
-
-		Debug.Log (s);
+		Debug.Log ("<color=green>" + this + " - " + "Log : " + message + "</color>");
 	}
 
 	protected void LogWarning (string message)
@@ -192,9 +190,7 @@ public class VehicleAnimationBase : MonoBehaviour
 		if (!_isDebugging)
 			return;
 
-		string s = "<color=yellow>" + this + " - " + "Log : " + message + "</color>";
-
-		Debug.LogWarning (s);
+		Debug.LogWarning ("<color=yellow>" + this + " - " + "Log : " + message + "</color>");
 	}
 
 	protected void LogError (string message)
@@ -202,9 +198,7 @@ public class VehicleAnimationBase : MonoBehaviour
 		if (!_isDebugging)
 			return;
 
-		string s = "<color=red>" + this + " - " + "Log : " + message + "</color>";
-
-		Debug.LogError (s);
+		Debug.LogError ("<color=red>" + this + " - " + "Log : " + message + "</color>");
 	}
 
 	protected bool CheckIndex (int index)
