@@ -375,17 +375,17 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
         if (!progressData[Index].FirstStarUnlocked)
         {
             Debug.Log("1");
-            SaveSystem.UnlockStar(progressData[Index].ID, 1);
+            SaveSystem.UnlockStar(progressData[Index].ID, SaveSystem.FirstStar);
         }
         else if (!progressData[Index].SecondStarUnlocked)
         {
             Debug.Log("2");
-            SaveSystem.UnlockStar(progressData[Index].ID, 2);
+            SaveSystem.UnlockStar(progressData[Index].ID, SaveSystem.SecondStar);
         }
         else
         {
             Debug.Log("3");
-            SaveSystem.UnlockStar(progressData[Index].ID, 4);
+            SaveSystem.UnlockStar(progressData[Index].ID, SaveSystem.ThirdStar);
         }
         SaveSystem.Save();
         // Disabling then re-enabling unsubscribes before resubscribing, so the refresh reapplies
