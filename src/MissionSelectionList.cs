@@ -30,8 +30,8 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
     public const string CanUnlockBarrierMessage = "You have enough stars to unlock the barrier";
     public const string AdFailedMessage = "Make sure you're internet is working and watch the whole video!";
 
-    private const string skipbuttonText1 = "Skip";
-    private const string skipbuttonText2 = "Unlock More Stars";
+    private const string SkipButtonText = "Skip";
+    private const string UnlockMoreStarsButtonText = "Unlock More Stars";
 
     private void Awake()
     {
@@ -239,11 +239,11 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
             // label.
             if (progressData[Index].FirstStarUnlocked)
             {
-                SkipWithAdBtn.GetComponentInChildren<Text>().text = skipbuttonText2;
+                SkipWithAdBtn.GetComponentInChildren<Text>().text = UnlockMoreStarsButtonText;
             }
             else
             {
-                SkipWithAdBtn.GetComponentInChildren<Text>().text = skipbuttonText1;
+                SkipWithAdBtn.GetComponentInChildren<Text>().text = SkipButtonText;
             }
         }
     }
