@@ -48,12 +48,12 @@ public class MissionCompleteScreen : MonoBehaviour
         // The Title is compared to the last mission's name, so Next is hidden only when the title
         // is that mission's name. With Default_Title this matches only if the mission has that
         // name.
-        MissionItemRepository _MissionItemRepository = new MissionItemRepository();
-        MissionData _missionData = _MissionItemRepository.GetLastMission();
-        Debug.Log("Last Mission : " + (_missionData != null ? _missionData.MissionName : null));
-        if (_missionData != null)
+        MissionItemRepository repository = new MissionItemRepository();
+        MissionData lastMission = repository.GetLastMission();
+        Debug.Log("Last Mission : " + (lastMission != null ? lastMission.MissionName : null));
+        if (lastMission != null)
         {
-            if (missionComplete.Title == _missionData.MissionName)
+            if (missionComplete.Title == lastMission.MissionName)
             {
                 if (NextButton != null)
                 {
