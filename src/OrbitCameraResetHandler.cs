@@ -37,10 +37,10 @@ public class OrbitCameraResetHandler : EventController
     public void OnControlTypeChanged(ControTypeChangedEvent e)
     {
         // Enum.Parse throws if the ID is not a VehicleType name.
-        VehicleType eVehicleID = (VehicleType)System.Enum.Parse(typeof(VehicleType), e.ID);
+        VehicleType vehicleType = (VehicleType)System.Enum.Parse(typeof(VehicleType), e.ID);
 
         // A Loader is never resettable, whatever its control flags are.
-        if (eVehicleID == VehicleType.Loader)
+        if (vehicleType == VehicleType.Loader)
         {
             _carCameras.IsOrbitResetable = false;
             return;
@@ -54,9 +54,8 @@ public class OrbitCameraResetHandler : EventController
 
     public void OnControlStateChanged(ControlStateChangedEvent e)
     {
-        bool setState = e.IsControllingOrDriving;
         // Zoom is disabled while the player is controlling or driving, and enabled otherwise.
-        _carCameras.SetZoomEnabled(!setState);
+        _carCameras.SetZoomEnabled(!e.IsControllingOrDriving);
     }
 
     public void OnResetNeeded()
@@ -74,8 +73,7 @@ public class OrbitCameraResetHandler : EventController
 
     private bool IsVehicleIDCorrect(string id, VehicleType type)
     {
-        bool isCorrect = (id == null || type.ToString() == id ? true : false);
-        return isCorrect;
+        return (id == null || type.ToString() == id ? true : false);
     }
 }
 
