@@ -32,30 +32,30 @@ public class NoCollisionModifier : MissionModifier
   {
     if (_Active)
     {
-      bool test = true;
+      bool countsAsHit = true;
       string tag = col.gameObject.tag;
 
       // Hits on these tags never fail the modifier; returning here also skips the pallet check.
       if ( tag == "TerrainObjective" || tag == "StarIgnoresCollision" || tag == "Terrain" || tag == "SandDump" )
       {
-        test = false;
+        countsAsHit = false;
         return;
       }
 
       // ignore pallete objects that are instantiating as well .. 
-      string[] pallete = Enum.GetNames( typeof(PalleteTypes) );
+      string[] palleteNames = Enum.GetNames( typeof(PalleteTypes) );
       // Any tag equal to a PalleteTypes name is ignored, so pallets spawned during play do not
       // count.
-      for (int i = 0; i < pallete.Length; ++i)
+      for (int i = 0; i < palleteNames.Length; ++i)
       {
-        if (tag == pallete[i])
+        if (tag == palleteNames[i])
         {
-          test = false;
+          countsAsHit = false;
           return;
         }
       }
 
-      if (test)
+      if (countsAsHit)
       {
         Debug.Log("COLLISION WITH " + tag);
         OnModifierFailed();
