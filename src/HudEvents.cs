@@ -29,7 +29,7 @@ public class HudEvents : EventController
         AddListener<OnHelpEvent>(OnHelp);
         AddListener<OnCameraEvent>(OnCamera); 
         AddListener<OnNextEvent>(OnNext);
-        AddListener<OnHomeEvent>(OnHomeEvent);
+        AddListener<OnHomeEvent>(OnHome);
         AddListener<OnRestartEvent>(OnRestart);
         AddListener<OnShowMissionCompleteEvent>(OnShowMissionComplete);
         AddListener<OnHideMissionCompleteEvent>(OnHideMissionComplete);
@@ -46,7 +46,7 @@ public class HudEvents : EventController
         RemoveListener<OnHelpEvent>(OnHelp);
         RemoveListener<OnCameraEvent>(OnCamera);
         RemoveListener<OnNextEvent>(OnNext);
-        RemoveListener<OnHomeEvent>(OnHomeEvent);
+        RemoveListener<OnHomeEvent>(OnHome);
         RemoveListener<OnRestartEvent>(OnRestart);
         RemoveListener<OnShowMissionCompleteEvent>(OnShowMissionComplete);
         RemoveListener<OnHideMissionCompleteEvent>(OnHideMissionComplete);
@@ -149,7 +149,7 @@ public class HudEvents : EventController
         }
     }
 
-    private void OnHomeEvent(OnHomeEvent e)
+    private void OnHome(OnHomeEvent e)
     {
         if (OnHomeButtonPressed != null)
         {
