@@ -96,9 +96,7 @@ public static class MissionInfoHandler
         {
             throw new ArgumentOutOfRangeException("index");
         }
-        MissionData missionData = null;
-        
-        missionData = _missions[index];	
+        MissionData missionData = _missions[index];	
         if (missionData == null)
         {
             throw new NullReferenceException("missionData");
