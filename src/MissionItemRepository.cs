@@ -129,7 +129,7 @@ public class MissionItemRepository : Repository
         }
 
         if (data == null)
-            data = new BonusData("DEFAULT_BONUS_DATA");
+            data = new BonusData(BonusData.DefaultBonusName);
 
         return data;
     }
@@ -146,7 +146,7 @@ public class MissionItemRepository : Repository
         }
 
         if (data == null)
-            data = new BonusData("DEFAULT_BONUS_DATA");
+            data = new BonusData(BonusData.DefaultBonusName);
 
         return data;
     }
