@@ -7,10 +7,6 @@ using UnityEngine;
 public class
     MissionComplete
 {
-    /// <summary>
-    /// The 7-argument constructor repeats this literal instead of using the constant, so changing
-    /// one does not change the other.
-    /// </summary>
     public const string Default_Title = "GREAT JOB!";
 
     public string Title;
@@ -39,7 +35,7 @@ public class
     }
 
     public MissionComplete(string objective1, string objective2,  string objective3, Sprite vehicleIcon, bool showStar1, bool showStar2, bool showStar3)
-        : this("GREAT JOB!",objective1,objective2, objective3, vehicleIcon, showStar1, showStar2, showStar3)
+        : this(Default_Title,objective1,objective2, objective3, vehicleIcon, showStar1, showStar2, showStar3)
     {
         
     }
