@@ -30,8 +30,8 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
     public const string CanUnlockBarrierMessage = "You have enough stars to unlock the barrier";
     public const string AdFailedMessage = "Make sure you're internet is working and watch the whole video!";
 
-    private const string skipbuttonText1 = "Skip";
-    private const string skipbuttonText2 = "Unlock More Stars";
+    private const string SkipButtonText = "Skip";
+    private const string UnlockMoreStarsButtonText = "Unlock More Stars";
 
     private void Awake()
     {
@@ -239,11 +239,11 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
             // label.
             if (progressData[Index].FirstStarUnlocked)
             {
-                SkipWithAdBtn.GetComponentInChildren<Text>().text = skipbuttonText2;
+                SkipWithAdBtn.GetComponentInChildren<Text>().text = UnlockMoreStarsButtonText;
             }
             else
             {
-                SkipWithAdBtn.GetComponentInChildren<Text>().text = skipbuttonText1;
+                SkipWithAdBtn.GetComponentInChildren<Text>().text = SkipButtonText;
             }
         }
     }
@@ -375,17 +375,17 @@ public class MissionSelectionList : GenericContainerBase<MissionData>
         if (!progressData[Index].FirstStarUnlocked)
         {
             Debug.Log("1");
-            SaveSystem.UnlockStar(progressData[Index].ID, 1);
+            SaveSystem.UnlockStar(progressData[Index].ID, SaveSystem.FirstStar);
         }
         else if (!progressData[Index].SecondStarUnlocked)
         {
             Debug.Log("2");
-            SaveSystem.UnlockStar(progressData[Index].ID, 2);
+            SaveSystem.UnlockStar(progressData[Index].ID, SaveSystem.SecondStar);
         }
         else
         {
             Debug.Log("3");
-            SaveSystem.UnlockStar(progressData[Index].ID, 4);
+            SaveSystem.UnlockStar(progressData[Index].ID, SaveSystem.ThirdStar);
         }
         SaveSystem.Save();
         // Disabling then re-enabling unsubscribes before resubscribing, so the refresh reapplies
