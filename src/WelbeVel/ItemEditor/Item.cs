@@ -175,8 +175,8 @@ namespace WelbeVel.ItemEditor
             setupToken["name"] = "New KDD Item";
             setupToken["category"] = Category;
             ValidatePropertyObjects(setupToken as Newtonsoft.Json.Linq.JObject);
-            var item = addTo.Token as Newtonsoft.Json.Linq.JArray;
-            item.Add(setupToken);
+            var items = addTo.Token as Newtonsoft.Json.Linq.JArray;
+            items.Add(setupToken);
             return setupToken;
         }
 
@@ -326,7 +326,7 @@ namespace WelbeVel.ItemEditor
         public Newtonsoft.Json.Linq.JToken GetObjectValue(string property)
         {
             if (result == null)
-                return token[property] as Newtonsoft.Json.Linq.JToken;
+                return token[property];
             else
                 return result.FirstOrDefault(jToken => jToken[property] != null);
         }
@@ -334,7 +334,7 @@ namespace WelbeVel.ItemEditor
         public Newtonsoft.Json.Linq.JToken GetObjectInArray(int index)
         {
             if (result == null)
-                return token[index] as Newtonsoft.Json.Linq.JToken;
+                return token[index];
             else
                 return result.FirstOrDefault(jToken => jToken[index] != null);
         }
@@ -366,7 +366,7 @@ namespace WelbeVel.ItemEditor
             if (token[property] == null)
                 return default(T);
 
-            return (T)token.Value<T>(property);
+            return token.Value<T>(property);
         }
     }
 }
