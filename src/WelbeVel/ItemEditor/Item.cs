@@ -228,7 +228,7 @@ namespace WelbeVel.ItemEditor
             IEnumerable<Newtonsoft.Json.Linq.JToken> source = result == null ? token as IEnumerable<Newtonsoft.Json.Linq.JToken> : result;
             bool hasPath = inObject != string.Empty;
 
-            var r = source.Where(jtoken =>
+            result = source.Where(jtoken =>
             {
                 var target = hasPath == true ? jtoken[inObject] : jtoken;
                 switch (equation)
@@ -254,7 +254,6 @@ namespace WelbeVel.ItemEditor
                 }
             });
 
-            result = r;
             return this;
         }
 
@@ -272,11 +271,10 @@ namespace WelbeVel.ItemEditor
             bool hasPath = inObject != string.Empty;
             IEnumerable<Newtonsoft.Json.Linq.JToken> source = result == null && customCollection == null ? token as IEnumerable<Newtonsoft.Json.Linq.JToken> : customCollection == null ? result : customCollection;
 
-            var r = from jtoken in source
+            result = from jtoken in source
                     where hasPath == true ? jtoken[inObject].Value<string>(property) == isValue : jtoken.Value<string>(property) == isValue
                     select jtoken;
 
-            result = r;
             return this;
         }
 
@@ -292,11 +290,10 @@ namespace WelbeVel.ItemEditor
 
             IEnumerable<Newtonsoft.Json.Linq.JToken> source = result == null && customCollection == null ? token as IEnumerable<Newtonsoft.Json.Linq.JToken>: customCollection == null ? result : customCollection;
 
-            var r = from jtoken in source where
+            result = from jtoken in source where
                 hasPath == true ? hasSecondPath == true ? jtoken[inObject][inSecondObject].SingleOrDefault(x=> x[propertyName].ToString() == property)["value"].ToString() == value : jtoken[inObject].SingleOrDefault(x => x[propertyName].ToString() == property)["value"].ToString() == value : jtoken.SingleOrDefault( x=> x[propertyName].ToString() == property)["value"].ToString() == value
                     select jtoken;
 
-            result = r;
             return this;
         }
 
