@@ -40,10 +40,10 @@ namespace WelbeVel.UI
 
             for (int i = 0; i < totalRows; i++)
             {
-                T obj = CreateRow(rowObject, objHeight, i, scrollRect, rowBackGroundColors);
-                obj.gameObject.SetActive(setActive);
+                T row = CreateRow(rowObject, objHeight, i, scrollRect, rowBackGroundColors);
+                row.gameObject.SetActive(setActive);
 
-                newList.Add(obj);
+                newList.Add(row);
             }
 
             return newList;
@@ -100,7 +100,7 @@ namespace WelbeVel.UI
         /// <returns></returns>
         public static T CreateRow<T>(T rowObject, float offset, int index, ScrollRect scrollRect, Color[] rowBackGroundColors) where T : RowItem
         {
-            var newRow = (T)UnityEngine.Object.Instantiate(rowObject);
+            var newRow = UnityEngine.Object.Instantiate(rowObject);
             newRow.transform.SetParent(scrollRect.content);
 
             // Each row's centre sits half a row below its slot top, e.g. offset 40 and index 2
