@@ -10,9 +10,7 @@ namespace WelbeVel.Data.Images
 
         public IAtlasInfo GetAtlasInfo()
         {
-            IAtlasInfo info = new AtlasInfo { AtlasName = string.Empty, SpriteInfos = new List<ISpriteInfo>() };
-
-            return info;
+            return new AtlasInfo { AtlasName = string.Empty, SpriteInfos = new List<ISpriteInfo>() };
         }
     }
 }

@@ -74,9 +74,7 @@ namespace WelbeVel.Data.Images
                 throw new NullReferenceException("context");
             }
 
-            IAtlasInfo atlasInfo = this.context.Get(id) as IAtlasInfo;
-
-            return atlasInfo;
+            return this.context.Get(id) as IAtlasInfo;
         }
 
         public IAtlasInfo[] GetAll()
@@ -86,9 +84,7 @@ namespace WelbeVel.Data.Images
                 throw new NullReferenceException("context");
             }
 
-            IAtlasInfo[] atlasInfos = this.context.GetAll() as IAtlasInfo[];
-
-            return atlasInfos;
+            return this.context.GetAll() as IAtlasInfo[];
         }
     }
 }

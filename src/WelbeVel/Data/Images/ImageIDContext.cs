@@ -38,8 +38,7 @@ namespace WelbeVel.Data.Images
 
             if (!ids.ContainsKey(key))
             {
-                ISpriteLocation location = objectToAdd as ISpriteLocation;
-                this.ids.Add(key, location);
+                this.ids.Add(key, objectToAdd as ISpriteLocation);
             }
         }
 

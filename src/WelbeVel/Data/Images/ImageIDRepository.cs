@@ -74,9 +74,7 @@ namespace WelbeVel.Data.Images
                 throw new ArgumentNullException("id");
             }
 
-            ISpriteLocation location = this.context.Get(id) as ISpriteLocation;
-
-            return location;
+            return this.context.Get(id) as ISpriteLocation;
         }
 
         public ISpriteLocation[] GetAll()
@@ -86,9 +84,7 @@ namespace WelbeVel.Data.Images
                 throw new NullReferenceException("context");
             }
 
-            ISpriteLocation[] locations = this.context.GetAll() as ISpriteLocation[];
-
-            return locations;
+            return this.context.GetAll() as ISpriteLocation[];
         }
 
         public void Add(ISpriteLocation entity)

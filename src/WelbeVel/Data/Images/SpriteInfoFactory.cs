@@ -9,9 +9,7 @@ namespace WelbeVel.Data.Images
 
         public ISpriteInfo GetSpriteInfo()
         {
-            ISpriteInfo info = new SpriteInfo { SpriteName = string.Empty };
-
-            return info;
+            return new SpriteInfo { SpriteName = string.Empty };
         }
     }
 }

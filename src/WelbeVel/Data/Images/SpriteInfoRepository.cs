@@ -74,9 +74,7 @@ namespace WelbeVel.Data.Images
                 throw new NullReferenceException("context");
             }
 
-            ISpriteInfo spriteInfo = this.context.Get(id) as ISpriteInfo;
-
-            return spriteInfo;
+            return this.context.Get(id) as ISpriteInfo;
         }
 
         public ISpriteInfo[] GetAll()
@@ -86,9 +84,7 @@ namespace WelbeVel.Data.Images
                 throw new NullReferenceException("context");
             }
 
-            ISpriteInfo[] spriteInfos = this.context.GetAll() as ISpriteInfo[];
-
-            return spriteInfos;
+            return this.context.GetAll() as ISpriteInfo[];
         }
     }
 }
