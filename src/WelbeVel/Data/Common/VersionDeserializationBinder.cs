@@ -14,11 +14,8 @@ namespace WelbeVel.Data.Common
         {
             if (!string.IsNullOrEmpty(assemblyName) && !string.IsNullOrEmpty(typeName))
             {
-                Type type = null;
                 assemblyName = Assembly.GetExecutingAssembly().FullName;
-                type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-
-                return type;
+                return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
             }
 
             return null;
