@@ -19,8 +19,7 @@ namespace WelbeVel.Scenes
         /// </summary>
         public void LoadCurrentMission()
         {
-            var info = _settings.GetSceneLoadInfoByName("Game");
-            Load(info);
+            Load(_settings.GetSceneLoadInfoByName("Game"));
         }
 
         public void LoadNextMission()
@@ -31,8 +30,7 @@ namespace WelbeVel.Scenes
 
         public void LoadMenu()
         {
-            var info = _settings.GetSceneLoadInfoByName("Menu");
-            Load(info);
+            Load(_settings.GetSceneLoadInfoByName("Menu"));
         }
 
         /// <summary>

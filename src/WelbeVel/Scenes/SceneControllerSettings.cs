@@ -164,8 +164,7 @@ namespace WelbeVel.Scenes
         /// </summary>
         public static SceneControllerSettings GetSettings()
         {
-            var settings = Resources.Load<SceneControllerSettings>("SceneControllerSettings");
-            return settings;
+            return Resources.Load<SceneControllerSettings>("SceneControllerSettings");
         }
     }
 
