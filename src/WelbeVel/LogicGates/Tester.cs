@@ -52,8 +52,7 @@ namespace WelbeVel.LogicGates
 		public byte TestSequence(GateTypes[] gateTypes, byte[] inputs)
 		{
 			var sequenceValidator = new SequencValidator();
-			var result = sequenceValidator.Validate(gateTypes, inputs);
-			return result;
+			return sequenceValidator.Validate(gateTypes, inputs);
 		}
 	}
 }
