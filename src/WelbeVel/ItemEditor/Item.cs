@@ -175,8 +175,8 @@ namespace WelbeVel.ItemEditor
             setupToken["name"] = "New KDD Item";
             setupToken["category"] = Category;
             ValidatePropertyObjects(setupToken as Newtonsoft.Json.Linq.JObject);
-            var item = addTo.Token as Newtonsoft.Json.Linq.JArray;
-            item.Add(setupToken);
+            var items = addTo.Token as Newtonsoft.Json.Linq.JArray;
+            items.Add(setupToken);
             return setupToken;
         }
 
@@ -228,7 +228,7 @@ namespace WelbeVel.ItemEditor
             IEnumerable<Newtonsoft.Json.Linq.JToken> source = result == null ? token as IEnumerable<Newtonsoft.Json.Linq.JToken> : result;
             bool hasPath = inObject != string.Empty;
 
-            var r = source.Where(jtoken =>
+            result = source.Where(jtoken =>
             {
                 var target = hasPath == true ? jtoken[inObject] : jtoken;
                 switch (equation)
@@ -254,7 +254,6 @@ namespace WelbeVel.ItemEditor
                 }
             });
 
-            result = r;
             return this;
         }
 
@@ -272,11 +271,10 @@ namespace WelbeVel.ItemEditor
             bool hasPath = inObject != string.Empty;
             IEnumerable<Newtonsoft.Json.Linq.JToken> source = result == null && customCollection == null ? token as IEnumerable<Newtonsoft.Json.Linq.JToken> : customCollection == null ? result : customCollection;
 
-            var r = from jtoken in source
+            result = from jtoken in source
                     where hasPath == true ? jtoken[inObject].Value<string>(property) == isValue : jtoken.Value<string>(property) == isValue
                     select jtoken;
 
-            result = r;
             return this;
         }
 
@@ -292,11 +290,10 @@ namespace WelbeVel.ItemEditor
 
             IEnumerable<Newtonsoft.Json.Linq.JToken> source = result == null && customCollection == null ? token as IEnumerable<Newtonsoft.Json.Linq.JToken>: customCollection == null ? result : customCollection;
 
-            var r = from jtoken in source where
+            result = from jtoken in source where
                 hasPath == true ? hasSecondPath == true ? jtoken[inObject][inSecondObject].SingleOrDefault(x=> x[propertyName].ToString() == property)["value"].ToString() == value : jtoken[inObject].SingleOrDefault(x => x[propertyName].ToString() == property)["value"].ToString() == value : jtoken.SingleOrDefault( x=> x[propertyName].ToString() == property)["value"].ToString() == value
                     select jtoken;
 
-            result = r;
             return this;
         }
 
@@ -326,7 +323,7 @@ namespace WelbeVel.ItemEditor
         public Newtonsoft.Json.Linq.JToken GetObjectValue(string property)
         {
             if (result == null)
-                return token[property] as Newtonsoft.Json.Linq.JToken;
+                return token[property];
             else
                 return result.FirstOrDefault(jToken => jToken[property] != null);
         }
@@ -334,7 +331,7 @@ namespace WelbeVel.ItemEditor
         public Newtonsoft.Json.Linq.JToken GetObjectInArray(int index)
         {
             if (result == null)
-                return token[index] as Newtonsoft.Json.Linq.JToken;
+                return token[index];
             else
                 return result.FirstOrDefault(jToken => jToken[index] != null);
         }
@@ -366,7 +363,7 @@ namespace WelbeVel.ItemEditor
             if (token[property] == null)
                 return default(T);
 
-            return (T)token.Value<T>(property);
+            return token.Value<T>(property);
         }
     }
 }
